@@ -1,0 +1,81 @@
+using System;
+
+namespace MeltaTix
+{
+    class Buff : AnimatedObject
+    {
+        public enum BuffType
+        {
+            EOT,
+            Instant,
+        }
+        public BuffType buffType = BuffType.Instant;
+        public int Duration = 0;
+        public bool HasEnded = false;
+        public Buff()
+            : base()
+        {
+
+        }
+
+        public override void LoadGraphics()
+        {
+            //make the animation loop according to the buff type
+            switch (buffType)
+            {
+                case BuffType.EOT: IsLooping = true; break;
+                case BuffType.Instant: IsLooping = false; break;
+            }
+            base.LoadGraphics();
+        }
+
+        public override void UpdateDrawRectangle()
+        {
+            Frame++;
+            if (Frame >= Pic * Pic)
+            {
+                if (IsLooping)
+                {
+                    Frame = 0;
+                }
+                else
+                {
+                    //break the animation thread
+                    PlayAnimation.Abort();
+                    HasEnded = true;
+                }
+            }
+            DrawRectangle = new Microsoft.Xna.Framework.Rectangle(((int)Frame % Pic) * Convert.ToInt32(Width)
+                    , ((int)Frame / Pic) * Convert.ToInt32(Height)
+                    , Convert.ToInt32(Width)
+                    , Convert.ToInt32(Height));
+        }
+
+        public virtual void Update(Hero hero)
+        {
+            Duration--;
+            if (Duration < 0)
+            {
+                HasEnded = true;
+            }
+        }
+
+        public virtual void Update(Enemy enemy)
+        {
+            Duration--;
+            if (Duration < 0)
+            {
+                HasEnded = true;
+            }
+        }
+        public virtual void End()
+        {
+            if (PlayAnimation != null && PlayAnimation.ThreadState == System.Threading.ThreadState.Running)
+            {
+                IsAlive = false;
+            }
+        }
+
+
+    }
+}

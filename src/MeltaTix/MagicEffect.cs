@@ -1,0 +1,26 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Content;
+
+namespace MeltaTix
+{
+    internal class MagicEffect : Effect
+    {
+        public override void LoadGraphics()
+        {
+            Size = 1;
+            Frame = 1;
+            Gfx = Storage.TexMagicEffect;
+            Pic = 3;
+            AnimationSpeed = 22;
+            Height = Gfx.Height / Pic;
+            Width = Gfx.Width / Pic;
+            IsAnimated = true;
+            DrawRectangle = new Rectangle((int)(Frame % (int)Pic * Convert.ToInt32(Width)), (int)((Frame / (int)Pic) * Convert.ToInt32(Height)), Convert.ToInt32(Width), Convert.ToInt32(Height));
+            base.LoadGraphics();
+            IsLooping = false;
+        }
+
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+using System.Threading;
+
+namespace MeltaTix
+{
+    class AnimatedObject : Object
+    {
+        public int Height;
+        public int Width;
+
+        public int Pic;
+        public int AnimationSpeed;
+        public int Frame;
+
+        public bool IsLooping;
+        public bool IsAnimated;
+        public bool IsAlive = true;
+        public Thread PlayAnimation;
+
+        public Rectangle DrawRectangle;
+
+        public AnimatedObject()
+        {}
+
+        public virtual void LoadGraphics()
+        {
+            PlayAnimation = new Thread(Animate);
+            IsAnimated = true;
+            IsAlive = true;
+            PlayAnimation.Start();
+            IsLooping = true;
+            Height = Gfx.Height / Pic;
+            Width = Gfx.Width / Pic;
+        }
+
+        public void Animate()
+        {
+            Frame = 0;
+            while (IsAlive)
+            {
+                if (IsAnimated)
+                {
+                    UpdateDrawRectangle();
+                }
+                Thread.Sleep(1000 / AnimationSpeed);
+            }
+        }
+         
+        public virtual void UpdateDrawRectangle()
+        {
+            Frame++;
+            if (Frame >= Pic * Pic)
+            {
+                if (IsLooping)
+                {
+                    Frame = 0;
+                }
+                else
+                {
+                    IsAnimated = false;
+                }
+            }
+            DrawRectangle = new Rectangle((Frame % Pic) * Convert.ToInt32(Width), (Frame / Pic) * Convert.ToInt32(Height), Convert.ToInt32(Width), Convert.ToInt32(Height));
+        }
+
+        public override void Draw(SpriteBatch spritebatch, Vector2 DrawOffset, float Zoom)
+        {
+            if (Gfx != null && Pic>1)
+                spritebatch.Draw(Gfx, (Position - DrawOffset) * Zoom + MainGame.ScreenSize / 2, DrawRectangle, ObjectColor, Angle + (float)(Math.PI / 2), new Vector2(DrawRectangle.Width / 2, DrawRectangle.Height / 2), Size*Zoom, SpriteEffects.None, Layer);
+            else
+                base.Draw(spritebatch,DrawOffset,Zoom);
+        }
+
+
+        public virtual void SuspendAnimation()
+        {
+            IsAlive = false;
+        }
+
+
+        public void ChangeAnimation(Animation NewAnimation, int AddedAttackSpeed)
+        {
+            Gfx           = NewAnimation.Gfx;
+            Pic           = NewAnimation.Pic;
+            AnimationSpeed= NewAnimation.AnimationSpeed+AddedAttackSpeed;
+            Height        = NewAnimation.Height;
+            Width         = NewAnimation.Width;
+
+            IsAnimated    = NewAnimation.IsAnimated;
+            IsLooping     = NewAnimation.IsLooping;
+            DrawRectangle = new Rectangle((Frame % Pic) * Convert.ToInt32(Width), (Frame / Pic) * Convert.ToInt32(Height), Convert.ToInt32(Width), Convert.ToInt32(Height));
+        }
+
+        
+
+    }
+}
