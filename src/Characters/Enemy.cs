@@ -211,11 +211,6 @@ namespace MeltaTix
             }
             DrawRectangle = new Rectangle(Frame % Pic * Convert.ToInt32(Width), Frame / Pic * Convert.ToInt32(Height), Convert.ToInt32(Width), Convert.ToInt32(Height));
 
-            if (!IsAlive)
-            {
-                PlayAnimation.Abort();
-                PlayAnimation.Join();
-            }
         }
 
         public void UpdateHealthBar()

@@ -170,7 +170,7 @@ namespace MeltaTix
             else
             {
                 Opacity -= 0.3f * gameTime.ElapsedGameTime.TotalMilliseconds;
-                ObjectColor = new Color((byte)Opacity, (byte)Opacity, (byte)Opacity, 0);
+                ObjectColor = new Color((byte)Opacity, (byte)Opacity, (byte)Opacity, (byte)0);
             }
         }
         public override void Draw(SpriteBatch spritebatch, Vector2 DrawOffset, float Zoom)

@@ -13,12 +13,12 @@ namespace MeltaTix
         //MAKE SURE THAT DIRECTORY EXIST
         public static bool CheckIfSaveExist(int slot)
         {
-            bool b = Directory.Exists("Content\\Saves\\Character" + slot);
+            bool b = Directory.Exists("Content/Saves/Character" + slot);
             if (!b)
             {
-                Directory.CreateDirectory("Content\\Saves\\Character" + slot);
+                Directory.CreateDirectory("Content/Saves/Character" + slot);
             }
-            b = !File.Exists("Content\\Saves\\Character" + slot + "\\Hero.sav");
+            b = !File.Exists("Content/Saves/Character" + slot + "/Hero.sav");
             if (!b)
             {
                 return true;
@@ -33,19 +33,19 @@ namespace MeltaTix
 
             while (i < 3)
             {
-                bool b = Directory.Exists("Content\\Saves\\Character" + i);
+                bool b = Directory.Exists("Content/Saves/Character" + i);
                 if (!b)
                 {
-                    Directory.CreateDirectory("Content\\Saves\\Character" + i);
+                    Directory.CreateDirectory("Content/Saves/Character" + i);
                 }
-                b = File.Exists("Content\\Saves\\Character" + i + "\\Hero.sav");
+                b = File.Exists("Content/Saves/Character" + i + "/Hero.sav");
                 if (!b)
                 {
                     Data[i].text = "New Game  ";
                 }
                 else
                 {
-                    StreamReader s = new StreamReader("Content\\Saves\\Character" + i + "\\Hero.sav");
+                    StreamReader s = new StreamReader("Content/Saves/Character" + i + "/Hero.sav");
                     Data[i].text = s.ReadLine();
                     Data[i].text = s.ReadLine();
                     s.Close();
@@ -75,14 +75,14 @@ namespace MeltaTix
             try
             {
                 //DELETE ALL FILES IN FOLDER
-                string[] filePaths = Directory.GetFiles("Content\\Saves\\Character" + Slot);
+                string[] filePaths = Directory.GetFiles("Content/Saves/Character" + Slot);
                 foreach (string filePath in filePaths)
                 {
                     File.Delete(filePath);
                 }
 
                 //SAVE HERO
-                StreamWriter s = new StreamWriter("Content\\Saves\\Character" + Slot + "\\Hero.sav");
+                StreamWriter s = new StreamWriter("Content/Saves/Character" + Slot + "/Hero.sav");
                 s.WriteLine(hero.ToString());
                 s.WriteLine(hero.Name);
                 s.WriteLine(hero.Experiance);
@@ -136,7 +136,7 @@ namespace MeltaTix
                 //SAVE WEAPONS
                 if (hero.Info.EquiptedWeapon[0].weapon != null)
                 {
-                    s = new StreamWriter("Content\\Saves\\Character" + Slot + "\\Weapon1.sav");
+                    s = new StreamWriter("Content/Saves/Character" + Slot + "/Weapon1.sav");
                     s.WriteLine(hero.Info.EquiptedWeapon[0].weapon.ToString());
                     if (hero.Info.EquiptedWeapon[0].weapon.MaxStack > 0)
                     {
@@ -152,7 +152,7 @@ namespace MeltaTix
                 //SAVE WEAPONS 2
                 if (hero.Info.EquiptedWeapon[1].weapon != null)
                 {
-                    s = new StreamWriter("Content\\Saves\\Character" + Slot + "\\Weapon2.sav");
+                    s = new StreamWriter("Content/Saves/Character" + Slot + "/Weapon2.sav");
                     s.WriteLine(hero.Info.EquiptedWeapon[1].weapon.ToString());
                     if (hero.Info.EquiptedWeapon[1].weapon.MaxStack > 0)
                     {
@@ -170,7 +170,7 @@ namespace MeltaTix
                 {
                     if (hero.Info.AllItems[a].item != null)
                     {
-                        s = new StreamWriter("Content\\Saves\\Character" + Slot + "\\Item" + a + ".sav");
+                        s = new StreamWriter("Content/Saves/Character" + Slot + "/Item" + a + ".sav");
                         s.WriteLine(hero.Info.AllItems[a].item.ToString());
                         s.WriteLine(hero.Info.AllItems[a].Position.X);
                         s.WriteLine(hero.Info.AllItems[a].Position.Y);
@@ -191,7 +191,7 @@ namespace MeltaTix
                 {
                     if (hero.Info.EquiptedItems[e].item != null)
                     {
-                        s = new StreamWriter("Content\\Saves\\Character" + Slot + "\\EquiptedItem" + e + ".sav");
+                        s = new StreamWriter("Content/Saves/Character" + Slot + "/EquiptedItem" + e + ".sav");
                         s.WriteLine(hero.Info.EquiptedItems[e].item.ToString());
                         s.WriteLine(hero.Info.EquiptedItems[e].Position.X);
                         s.WriteLine(hero.Info.EquiptedItems[e].Position.Y);
@@ -212,7 +212,7 @@ namespace MeltaTix
                 {
                     if (hero.Info.EquiptedArmor[e].armor != null)
                     {
-                        s = new StreamWriter("Content\\Saves\\Character" + Slot + "\\EquiptedArmor" + e + ".sav");
+                        s = new StreamWriter("Content/Saves/Character" + Slot + "/EquiptedArmor" + e + ".sav");
                         s.WriteLine(hero.Info.EquiptedArmor[e].armor.ToString());
                         s.WriteLine(hero.Info.EquiptedArmor[e].Position.X);
                         s.WriteLine(hero.Info.EquiptedArmor[e].Position.Y);
@@ -232,7 +232,7 @@ namespace MeltaTix
                 {
                     if (hero.Info.EquiptedSpells[i].spell != null)
                     {
-                        s = new StreamWriter("Content\\Saves\\Character" + Slot + "\\EquipedSpell" + i + ".sav");
+                        s = new StreamWriter("Content/Saves/Character" + Slot + "/EquipedSpell" + i + ".sav");
                         s.WriteLine(hero.Info.EquiptedSpells[i].spell.ToString());
                         s.Close();
                     }
@@ -242,7 +242,7 @@ namespace MeltaTix
                 {
                     if (hero.Info.SpellArchive[i].spell != null)
                     {
-                        s = new StreamWriter("Content\\Saves\\Character" + Slot + "\\Spell" + i + ".sav");
+                        s = new StreamWriter("Content/Saves/Character" + Slot + "/Spell" + i + ".sav");
                         s.WriteLine(hero.Info.SpellArchive[i].spell.ToString());
                         s.Close();
                     }
@@ -257,7 +257,7 @@ namespace MeltaTix
         {
             //HERO
             Hero hero = new Hero();
-            StreamReader s = new StreamReader("Content\\Saves\\Character" + SavingSlot + "\\Hero.sav");
+            StreamReader s = new StreamReader("Content/Saves/Character" + SavingSlot + "/Hero.sav");
             string TYPE = s.ReadLine();
             if (TYPE == "MeltaTix.Thief")
                 hero = new Thief();
@@ -296,17 +296,17 @@ namespace MeltaTix
 
 
             //WEAPON
-            if (File.Exists("Content\\Saves\\Character" + SavingSlot + "\\Weapon1.sav"))
+            if (File.Exists("Content/Saves/Character" + SavingSlot + "/Weapon1.sav"))
             {
-                s = new StreamReader("Content\\Saves\\Character" + SavingSlot + "\\Weapon1.sav");
+                s = new StreamReader("Content/Saves/Character" + SavingSlot + "/Weapon1.sav");
                 hero.Info.EquiptedWeapon[0].weapon = (Weapon)Item.GetItemData(s.ReadLine());
                 hero.Info.EquiptedWeapon[0].weapon.Stack = int.Parse(s.ReadLine());
                 s.Close();
             }
 
-            if (File.Exists("Content\\Saves\\Character" + SavingSlot + "\\Weapon2.sav"))
+            if (File.Exists("Content/Saves/Character" + SavingSlot + "/Weapon2.sav"))
             {
-                s = new StreamReader("Content\\Saves\\Character" + SavingSlot + "\\Weapon2.sav");
+                s = new StreamReader("Content/Saves/Character" + SavingSlot + "/Weapon2.sav");
                 hero.Info.EquiptedWeapon[1].weapon = (Weapon)Item.GetItemData(s.ReadLine());
                 hero.Info.EquiptedWeapon[1].weapon.Stack = int.Parse(s.ReadLine());
                 s.Close();
@@ -316,9 +316,9 @@ namespace MeltaTix
 
             for (int i = 0; i < hero.Info.AllItems.Length; i++)
             {
-                if (File.Exists("Content\\Saves\\Character" + SavingSlot + "\\Item" + i + ".sav"))
+                if (File.Exists("Content/Saves/Character" + SavingSlot + "/Item" + i + ".sav"))
                 {
-                    s = new StreamReader("Content\\Saves\\Character" + SavingSlot + "\\Item" + i + ".sav");
+                    s = new StreamReader("Content/Saves/Character" + SavingSlot + "/Item" + i + ".sav");
                     hero.Info.AllItems[i].item = Item.GetItemData(s.ReadLine());
                     s.ReadLine();
                     s.ReadLine();
@@ -330,9 +330,9 @@ namespace MeltaTix
             //EQUIPTED ITEMS
             for (int i = 0; i < hero.Info.EquiptedItems.Length; i++)
             {
-                if (File.Exists("Content\\Saves\\Character" + SavingSlot + "\\EquiptedItem" + i + ".sav"))
+                if (File.Exists("Content/Saves/Character" + SavingSlot + "/EquiptedItem" + i + ".sav"))
                 {
-                    s = new StreamReader("Content\\Saves\\Character" + SavingSlot + "\\EquiptedItem" + i + ".sav");
+                    s = new StreamReader("Content/Saves/Character" + SavingSlot + "/EquiptedItem" + i + ".sav");
                     hero.Info.EquiptedItems[i].item = Item.GetItemData(s.ReadLine());
                     s.ReadLine();
                     s.ReadLine();
@@ -343,9 +343,9 @@ namespace MeltaTix
             //EQUIPTEDARMOR
             for (int i = 0; i < hero.Info.EquiptedArmor.Length; i++)
             {
-                if (File.Exists("Content\\Saves\\Character" + SavingSlot + "\\EquiptedArmor" + i + ".sav"))
+                if (File.Exists("Content/Saves/Character" + SavingSlot + "/EquiptedArmor" + i + ".sav"))
                 {
-                    s = new StreamReader("Content\\Saves\\Character" + SavingSlot + "\\EquiptedArmor" + i + ".sav");
+                    s = new StreamReader("Content/Saves/Character" + SavingSlot + "/EquiptedArmor" + i + ".sav");
                     hero.Info.EquiptedArmor[i].armor = (Armor)Item.GetItemData(s.ReadLine());
                     s.ReadLine();
                     s.ReadLine();
@@ -356,9 +356,9 @@ namespace MeltaTix
             //SPELL
             for (int i = 0; i < hero.Info.SpellArchive.Length; i++)
             {
-                if (File.Exists("Content\\Saves\\Character" + SavingSlot + "\\Spell" + i + ".sav"))
+                if (File.Exists("Content/Saves/Character" + SavingSlot + "/Spell" + i + ".sav"))
                 {
-                    s = new StreamReader("Content\\Saves\\Character" + SavingSlot + "\\Spell" + i + ".sav");
+                    s = new StreamReader("Content/Saves/Character" + SavingSlot + "/Spell" + i + ".sav");
                     hero.Info.SpellArchive[i].spell = Spell.GetSpell(s.ReadLine());
                     s.Close();
                 }
@@ -366,9 +366,9 @@ namespace MeltaTix
             //EQUIPTED SPELL
             for (int i = 0; i < hero.Info.EquiptedSpells.Length; i++)
             {
-                if (File.Exists("Content\\Saves\\Character" + SavingSlot + "\\EquipedSpell" + i + ".sav"))
+                if (File.Exists("Content/Saves/Character" + SavingSlot + "/EquipedSpell" + i + ".sav"))
                 {
-                    s = new StreamReader("Content\\Saves\\Character" + SavingSlot + "\\EquipedSpell" + i + ".sav");
+                    s = new StreamReader("Content/Saves/Character" + SavingSlot + "/EquipedSpell" + i + ".sav");
                     hero.Info.EquiptedSpells[i].spell = Spell.GetSpell(s.ReadLine());
                     s.Close();
                 }
@@ -378,52 +378,52 @@ namespace MeltaTix
 
         public static void DeleteHero(int Slot)
         {
-            if (Directory.Exists("Content\\Saves\\Character" + Slot))
+            if (Directory.Exists("Content/Saves/Character" + Slot))
             {
-                File.Delete("Content\\Saves\\Character" + Slot + "\\Hero.sav");
-                if (File.Exists("Content\\Saves\\Character" + Slot + "\\Weapon1.sav"))
+                File.Delete("Content/Saves/Character" + Slot + "/Hero.sav");
+                if (File.Exists("Content/Saves/Character" + Slot + "/Weapon1.sav"))
                 {
-                    File.Delete("Content\\Saves\\Character" + Slot + "\\Weapon1.sav");
+                    File.Delete("Content/Saves/Character" + Slot + "/Weapon1.sav");
                 }
-                if (File.Exists("Content\\Saves\\Character" + Slot + "\\Weapon2.sav"))
+                if (File.Exists("Content/Saves/Character" + Slot + "/Weapon2.sav"))
                 {
-                    File.Delete("Content\\Saves\\Character" + Slot + "\\Weapon2.sav");
+                    File.Delete("Content/Saves/Character" + Slot + "/Weapon2.sav");
                 }
-                if (File.Exists("Content\\Saves\\Character" + Slot + "\\EquiptedItem0.sav"))
+                if (File.Exists("Content/Saves/Character" + Slot + "/EquiptedItem0.sav"))
                 {
-                    File.Delete("Content\\Saves\\Character" + Slot + "\\EquiptedItem0.sav");
+                    File.Delete("Content/Saves/Character" + Slot + "/EquiptedItem0.sav");
                 }
-                if (File.Exists("Content\\Saves\\Character" + Slot + "\\EquiptedItem1.sav"))
+                if (File.Exists("Content/Saves/Character" + Slot + "/EquiptedItem1.sav"))
                 {
-                    File.Delete("Content\\Saves\\Character" + Slot + "\\EquiptedItem1.sav");
+                    File.Delete("Content/Saves/Character" + Slot + "/EquiptedItem1.sav");
                 }
-                if (File.Exists("Content\\Saves\\Character" + Slot + "\\EquipedSpell0.sav"))
+                if (File.Exists("Content/Saves/Character" + Slot + "/EquipedSpell0.sav"))
                 {
-                    File.Delete("Content\\Saves\\Character" + Slot + "\\EquipedSpell0.sav");
+                    File.Delete("Content/Saves/Character" + Slot + "/EquipedSpell0.sav");
                 }
-                if (File.Exists("Content\\Saves\\Character" + Slot + "\\EquipedSpell1.sav"))
+                if (File.Exists("Content/Saves/Character" + Slot + "/EquipedSpell1.sav"))
                 {
-                    File.Delete("Content\\Saves\\Character" + Slot + "\\EquipedSpell1.sav");
+                    File.Delete("Content/Saves/Character" + Slot + "/EquipedSpell1.sav");
                 }
                 for (int i = 0; i < 3; i++)
                 {
-                    if (File.Exists("Content\\Saves\\Character" + Slot + "\\EquiptedArmor" + i + ".sav"))
+                    if (File.Exists("Content/Saves/Character" + Slot + "/EquiptedArmor" + i + ".sav"))
                     {
-                        File.Delete("Content\\Saves\\Character" + Slot + "\\EquiptedArmor" + i + ".sav");
+                        File.Delete("Content/Saves/Character" + Slot + "/EquiptedArmor" + i + ".sav");
                     }
                 }
                 for (int i = 0; i < 20; i++)
                 {
-                    if (File.Exists("Content\\Saves\\Character" + Slot + "\\Item" + i + ".sav"))
+                    if (File.Exists("Content/Saves/Character" + Slot + "/Item" + i + ".sav"))
                     {
-                        File.Delete("Content\\Saves\\Character" + Slot + "\\Item" + i + ".sav");
+                        File.Delete("Content/Saves/Character" + Slot + "/Item" + i + ".sav");
                     }
                 }
                 for (int i = 0; i < 20; i++)
                 {
-                    if (File.Exists("Content\\Saves\\Character" + Slot + "\\Spell" + i + ".sav"))
+                    if (File.Exists("Content/Saves/Character" + Slot + "/Spell" + i + ".sav"))
                     {
-                        File.Delete("Content\\Saves\\Character" + Slot + "\\Spell" + i + ".sav");
+                        File.Delete("Content/Saves/Character" + Slot + "/Spell" + i + ".sav");
                     }
                 }
             }
@@ -433,7 +433,7 @@ namespace MeltaTix
         //OPTIONS
         public static void SaveOptions(OptionBox Option)
         {
-            StreamWriter s = new StreamWriter("Content\\Saves\\Options.ini");
+            StreamWriter s = new StreamWriter("Content/Saves/Options.ini");
             //resulution
             s.WriteLine(Option.ScreenResolutionBox.Resolutions[Option.ScreenResolutionBox.SelectedResolutionIndex].X);
             s.WriteLine(Option.ScreenResolutionBox.Resolutions[Option.ScreenResolutionBox.SelectedResolutionIndex].Y);
@@ -448,9 +448,9 @@ namespace MeltaTix
 
         public static void LoadScreenResulution(GraphicsDeviceManager graphics)
         {
-            if (File.Exists("Content\\Saves\\Options.ini"))
+            if (File.Exists("Content/Saves/Options.ini"))
             {
-                StreamReader s = new StreamReader("Content\\Saves\\Options.ini");
+                StreamReader s = new StreamReader("Content/Saves/Options.ini");
 
 
                 graphics.PreferredBackBufferWidth = int.Parse(s.ReadLine());
@@ -470,9 +470,9 @@ namespace MeltaTix
 
         public static void LoadOptions(OptionBox Option,GraphicsDeviceManager graphics)
         {
-            if (File.Exists("Content\\Saves\\Options.ini"))
+            if (File.Exists("Content/Saves/Options.ini"))
             {
-                StreamReader s = new StreamReader("Content\\Saves\\Options.ini");
+                StreamReader s = new StreamReader("Content/Saves/Options.ini");
 
 
                 graphics.PreferredBackBufferWidth = int.Parse(s.ReadLine());

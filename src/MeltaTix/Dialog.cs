@@ -65,7 +65,6 @@ namespace MeltaTix
                 Time = 0;
             }else
             {
-                CharacterUser.PlayerUpdateThread.Abort();
                 CharacterUser.PlayerUpdateThread = new Thread(new ThreadStart(CharacterUser.PlayerUpdate));
                 State = GameOn.GameState.StatusScreen;
                 CharacterUser.Info.statusScreen = new StatusScreen();

@@ -35,7 +35,7 @@ namespace MeltaTix
         public static List<Score> LoadScores(List<Score> HighScores)
         {
             StreamReader reader;
-            if (File.Exists("Content\\Saves\\Scores.txt")) reader = new StreamReader("Content\\Saves\\Scores.txt");
+            if (File.Exists("Content/Saves/Scores.txt")) reader = new StreamReader("Content/Saves/Scores.txt");
             else return HighScores;
             String temp;
             while ((temp = reader.ReadLine()) != null)
@@ -58,7 +58,7 @@ namespace MeltaTix
 
         public static void SaveScores(List<Score> HighScores)
         {
-            StreamWriter writer = new StreamWriter("Content\\Saves\\Scores.txt");
+            StreamWriter writer = new StreamWriter("Content/Saves/Scores.txt");
 
             for (int j = 0; j < (HighScores.Count > 5 ? 5 : HighScores.Count); j++)
             {

@@ -143,7 +143,7 @@ namespace MeltaTix
                                 OtherInventory.Update(gameTime, Input, font, GameMode);
                                 break;
                             case GameState.Spells:
-                                UpdateButtons(gameTime, Input, Pointer);
+                                UpdateButtonsTrade(gameTime, Input, Pointer);
                                 if (checkBox == null)SpellCharacter.Update(gameTime, Input);
                                 OtherSpells.Update(gameTime, Input);
                                 break;

@@ -137,7 +137,6 @@ namespace MeltaTix
                         Menu.LoadGraphics(Content);
 
 
-                        PlayerHero1.PlayerUpdateThread.Abort();
                         PlayerHero1.PlayerUpdateThread = new Thread(new ThreadStart(PlayerHero1.PlayerUpdate));
 
                         //Autosave
@@ -156,7 +155,6 @@ namespace MeltaTix
                     }
                     if (PlayerInput1.CurrentKeyboardState.IsKeyUp(Keys.Tab) && PlayerInput1.PreviousKeyboardState.IsKeyDown(Keys.Tab))
                     {
-                        PlayerHero1.PlayerUpdateThread.Abort();
                         PlayerHero1.PlayerUpdateThread = new Thread(new ThreadStart(PlayerHero1.PlayerUpdate));
 
                         //Autosave
@@ -595,7 +593,7 @@ namespace MeltaTix
             for (int i = 0; i < AllEffects.Count; i++) AllEffects[i].SuspendAnimation();
             for (int i = 0; i < AllEnemies.Count; i++) AllEnemies[i].SuspendAnimation();
             PlayerHero1.SuspendAnimation();
-            PlayerHero1.PlayerUpdateThread.Abort();
+            PlayerHero1.PlayerUpdateThread = null;
             PlayerHero1.Feet.SuspendAnimation();
             for (int i = 0; i < PlayerHero1.AllBuffs.Count; i++) PlayerHero1.AllBuffs[i].End();
             for (int i = 0; i < AllShots.Count; i++) AllShots[i].End();

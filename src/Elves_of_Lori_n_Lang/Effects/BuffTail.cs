@@ -22,7 +22,7 @@ namespace MeltaTix
             Duration--;
             if (Duration < 0){
                 HasEnded = true;
-                Tail.UpdateThread.Abort();
+                Tail.IsAlive = false;
             }
         }
 
@@ -31,7 +31,7 @@ namespace MeltaTix
             Duration--;
             if (Duration < 0){
                 HasEnded = true;
-                Tail.UpdateThread.Abort();
+                Tail.IsAlive = false;
             }
         }
         public override void Draw(SpriteBatch spritebatch, Vector2 DrawOffset, float Zoom){
@@ -39,7 +39,7 @@ namespace MeltaTix
         }
 
         public override void End() {
-            Tail.UpdateThread.Abort();
+            Tail.IsAlive = false;
             Tail.UpdateThread = new Thread(Tail.Update);
         }
     }

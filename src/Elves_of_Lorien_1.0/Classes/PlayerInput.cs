@@ -22,12 +22,9 @@ namespace MeltaTix
         public MouseState CurrentMouseState;
         public KeyboardState CurrentKeyboardState;
         public Rectangle Pointer = new Rectangle(1, 1, 1, 1);
-        System.Windows.Forms.Cursor Mycur;
 
         public PlayerInput()
         {
-            Mycur = new System.Windows.Forms.Cursor(this.GetType(), "MouseSword.cur");
-
             Position = new Vector2(200, 200);
             Angle = (float)Math.PI * 1.5f;
         }
@@ -35,6 +32,7 @@ namespace MeltaTix
         public void LoadGraphics(ContentManager Content)
         {
             StandardGfx = Content.Load<Texture2D>("Icons\\MouseSword");
+            Mouse.SetCursor(MouseCursor.FromTexture2D(StandardGfx, 0, 0));
 
             RestoreGfx();
         }
@@ -42,8 +40,6 @@ namespace MeltaTix
         //Überprüft die Benutzereingaben
         public void Update(GameTime gameTime)
         {
-            System.Windows.Forms.Cursor.Current = Mycur;
-
             PreviousKeyboardState = CurrentKeyboardState;
             PreviousMouseState = CurrentMouseState;
 

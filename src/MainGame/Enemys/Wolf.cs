@@ -81,11 +81,6 @@ namespace MeltaTix
                 (Frame % Pic) * Convert.ToInt32(Width), (Frame / Pic) * Convert.ToInt32(Height),
                 Convert.ToInt32(Width), Convert.ToInt32(Height));
             
-            if (!IsAlive)
-            {
-                PlayAnimation.Abort();
-                PlayAnimation.Join();
-            }
         }
        public override Item Dropp()
         {

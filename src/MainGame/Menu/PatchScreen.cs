@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using System.Threading;
 using System.Net;
 using System.IO;
-using System.Windows.Forms;
 using System.Diagnostics;
 
 namespace MeltaTix
@@ -19,8 +18,8 @@ namespace MeltaTix
         int max = 100;
         int current = -1;
         
-        string SaveLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Temp\\EOL" + "\\Patch.exe";
-        string SaveLocationtext = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Temp\\EOL" + "\\Patch.txt";
+        string SaveLocation = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/Temp/EOL" + "/Patch.exe";
+        string SaveLocationtext = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/Temp/EOL" + "/Patch.txt";
         public bool FindPatch = false;
         public PatchScreen()
         {
@@ -46,7 +45,7 @@ namespace MeltaTix
         }
         public void CheckIFNewPatchIsAvaible()
         {
-            url = "http://patches.example/MeltaTixPatcher1.05.exe";
+            url = Environment.GetEnvironmentVariable("EOL_PATCH_URL") ?? "http://patches.example/MeltaTixPatcher1.05.exe";
             Uri uri = new Uri(url);
             WebRequest myRequest = WebRequest.Create(uri);
             try
@@ -68,8 +67,8 @@ namespace MeltaTix
         }
         void StartDownloading()
         {
-            if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Temp\\EOL"))
-                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Temp\\EOL");
+            if (!Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/Temp/EOL"))
+                Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "/Temp/EOL");
             using (WebClient download = new WebClient())
             using (Stream stream = download.OpenRead(new Uri(url)))
             {
@@ -90,7 +89,7 @@ namespace MeltaTix
                 sw.Close();
                 stream.Close();
             }
-             Process.Start(SaveLocation);
+             Process.Start(new ProcessStartInfo(SaveLocation) { UseShellExecute = true });
              System.Environment.Exit(1);
         }
     }

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
 using System.Xml.Serialization;
 using System.Threading;
-using Un4seen.Bass;
 
 namespace MeltaTix
 {

@@ -41,7 +41,7 @@ namespace MeltaTix
                 else
                 {
                     //break the animation thread
-                    PlayAnimation.Abort();
+                    IsAlive = false;
                     HasEnded = true;
                 }
             }

@@ -45,7 +45,7 @@ namespace MeltaTix
 
 
 
-            System.IO.StreamReader file = new System.IO.StreamReader("Content\\Map\\" + this.MapName + ".nmap");
+            System.IO.StreamReader file = new System.IO.StreamReader("Content/Map/" + this.MapName + ".nmap");
 
             this.MapSizeX = int.Parse(file.ReadLine()) * TileSize;
             this.MapSizeY = int.Parse(file.ReadLine()) * TileSize;
@@ -60,8 +60,8 @@ namespace MeltaTix
         public void Load(ContentManager Content){
 
            
-            if (System.IO.File.Exists("Content\\Map\\" + this.MapName + ".nmap") ){
-                System.IO.StreamReader file = new System.IO.StreamReader("Content\\Map\\" + this.MapName + ".nmap");
+            if (System.IO.File.Exists("Content/Map/" + this.MapName + ".nmap") ){
+                System.IO.StreamReader file = new System.IO.StreamReader("Content/Map/" + this.MapName + ".nmap");
 
                 this.MapSizeX = int.Parse(file.ReadLine()) * TileSize;
                 this.MapSizeY = int.Parse(file.ReadLine()) * TileSize;

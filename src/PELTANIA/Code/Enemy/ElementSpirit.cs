@@ -82,12 +82,10 @@ namespace MeltaTix
         public override void SuspendAnimation()
         {
             base.SuspendAnimation();
-            Light.UpdateThread.Abort();
             Light.IsAlive = false;
         }
         public override Item Dropp()
         {
-            Light.UpdateThread.Abort();
             Light.IsAlive = false;
 
             int rnd = new Random().Next(1, 100);

@@ -85,7 +85,7 @@ namespace MeltaTix
         }
 
 
-        public void ChangeAnimation(Animation NewAnimation, int AddedAttackSpeed)
+        public void ChangeAnimation(Animation NewAnimation, int AddedAttackSpeed = 0)
         {
             Gfx           = NewAnimation.Gfx;
             Pic           = NewAnimation.Pic;

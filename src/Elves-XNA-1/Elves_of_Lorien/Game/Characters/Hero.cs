@@ -423,6 +423,7 @@ namespace MeltaTix
             while (IsAlive)
             {
                 Thread.Sleep(15);
+                if (PlayerUpdateThread != Thread.CurrentThread) return; // replaced or ended: this loop stops
 
                 if (AddingExperiance > 0)
                 {
@@ -459,7 +460,7 @@ namespace MeltaTix
                     }
                 }
             }
-
+            if (PlayerUpdateThread != Thread.CurrentThread) return;
             for (int i = 0; i < 255; i++)
             {
                 if (ObjectColor.G > 0)
