@@ -52,12 +52,12 @@ namespace MeltaTix
             {
                
                 WebResponse myResponse = myRequest.GetResponse();
-                myResponse.Close();
                 if (myResponse.ContentLength > 0)
                 {
                     FindPatch = true;
                     max = (int)myResponse.ContentLength;
                 }
+                myResponse.Close();
               
             }
             catch 
