@@ -11,165 +11,141 @@ using Xunit;
 namespace ElvesOfLorien.Tests
 {
     [Collection("Game")]
-    public class FightTests
+    public class FightTests : IDisposable
     {
         readonly GameFixture fixture;
         readonly PlayerInput input = new PlayerInput();
+        GameOn g;
+        Hero hero;
         public FightTests(GameFixture fixture) { this.fixture = fixture; }
+        public void Dispose() { if (g != null) g.Exit(); }
 
         // A new hero without critical hits and energy regeneration, facing east (the mouse).
-        GameOn Start(Action<Hero> equip = null)
+        void Start(Action<Hero> equip = null)
         {
-            var hero = new Adventurer();
+            hero = new Adventurer();
             hero.StartNewCharacter();
             if (equip != null) equip(hero);
-            GameOn g = World.Start(hero);
+            g = World.Start(hero);
             hero.CriticalChance = -1;
             hero.EPReg = 0;
             for (int i = 0; i < 10; i++) World.Frame(g, input);
-            return g;
         }
 
+        void Until(Func<bool> done, params Keys[] keys) { Assert.True(World.Until(done, () => World.Frame(g, input, keys))); }
+
         // Left Shift held, a click, then released until the spell is spent and the hero is ready again.
-        void Cast(GameOn g, bool right)
+        void Cast(bool right)
         {
             World.Frame(g, input, Keys.LeftShift);
             World.Frame(g, input, !right, right, Keys.LeftShift);
-            Assert.Equal(Character.State.SpellCast, g.PlayerHero1.CurrentState);
-            Assert.True(World.Until(() => g.PlayerHero1.CurrentState == Character.State.Nothing, () => World.Frame(g, input)));
+            Assert.Equal(Character.State.SpellCast, hero.CurrentState);
+            Until(() => hero.CurrentState == Character.State.Nothing);
         }
 
         [Fact]
         public void AMeleeStrikeHurtsTheEnemyInReachAndArcThroughItsArmourNotTheOneBehindAndCostsEnergy()
         {
-            GameOn g = Start();
-            Hero hero = g.PlayerHero1;
-            try
-            {
-                Enemy front = World.Put(g, "Zombie", new Vector2(40, 0)), behind = World.Put(g, "Zombie", new Vector2(-40, 0));
-                World.Frame(g, input, true, false);
-                Assert.Equal(Character.State.Charge, hero.CurrentState);
-                var log = new System.Text.StringBuilder();
-                World.Until(() => front.HP < 10, () => { World.Frame(g, input); log.Append(hero.CurrentState + " " + hero.Frame + " " + hero.PlayAnimation.IsAlive + " " + hero.IsAlive + " " + hero.AnimationSpeed + " " + hero.IsAnimated+ " "+ front.CurrentState+" "+front.Frame+";"); });
-                Assert.True(front.HP < 10, log.ToString());
+            Start();
+            Enemy front = World.Put(g, "Zombie", new Vector2(40, 0)), behind = World.Put(g, "Zombie", new Vector2(-40, 0));
+            World.Frame(g, input, true, false);
+            Assert.Equal(Character.State.Charge, hero.CurrentState);
+            Until(() => front.HP < 10);
 
-                Assert.Equal(10 - (3 + 2) * 1.5f * 2 / (4 + 3), front.HP, 3); // (melee + stick) * 1.5 against armour 4
-                Assert.Equal(10, behind.HP);
-                Assert.Equal(hero, front.Target);
-                Assert.Equal(40 - 3 / 3.6f, hero.EP, 3);
-            }
-            finally { g.Exit(); }
+            Assert.Equal(10 - (3 + 2) * 1.5f * 2 / (4 + 3), front.HP, 3); // (melee + stick) * 1.5 against armour 4
+            Assert.Equal(10, behind.HP);
+            Assert.Equal(hero, front.Target);
+            Assert.Equal(40 - 3 / 3.6f, hero.EP, 3);
         }
 
         [Fact]
         public void ABowIsNotDrawnWithoutArrowsAndAShotSpendsOneThatHurtsTheEnemyItReaches()
         {
-            GameOn g = Start(h => h.Info.EquiptedWeapon[1].weapon = new BowWood());
-            Hero hero = g.PlayerHero1;
+            Start(h => h.Info.EquiptedWeapon[1].weapon = new BowWood());
             var shots = Play.Field<List<Shot>>(g, "AllShots");
-            try
-            {
-                Enemy zombie = World.Put(g, "Zombie", new Vector2(150, 0));
-                hero.Arrows = 0;
-                World.Frame(g, input, false, true);
-                World.Frame(g, input);
-                Assert.Equal(Character.State.Nothing, hero.CurrentState);
+            Enemy zombie = World.Put(g, "Zombie", new Vector2(150, 0));
+            hero.Arrows = 0;
+            World.Frame(g, input, false, true);
+            World.Frame(g, input);
+            Assert.Equal(Character.State.Nothing, hero.CurrentState);
 
-                hero.Arrows = 50;
-                World.Frame(g, input, false, true);
-                Assert.Equal(Character.State.Charge, hero.CurrentState);
-                World.Frame(g, input);
-                Assert.True(World.Until(() => hero.Arrows == 49, () => World.Frame(g, input)));
-                Assert.IsType<Arrow>(Assert.Single(shots));
-                Assert.True(World.Until(() => zombie.HP < 10, () => World.Frame(g, input)));
+            hero.Arrows = 50;
+            World.Frame(g, input, false, true);
+            Assert.Equal(Character.State.Charge, hero.CurrentState);
+            World.Frame(g, input);
+            Until(() => hero.Arrows == 49);
+            Assert.IsType<Arrow>(Assert.Single(shots));
+            Until(() => zombie.HP < 10);
 
-                Assert.Equal(10 - (3 + 5) * 1.5f * 2 / (4 + 3), zombie.HP, 3);
-                Assert.Equal(1, zombie.Arrows); // dropped when it dies
-                World.Frame(g, input);
-                Assert.Empty(shots);
-                Assert.Equal(40 - 3 / 3.6f, hero.EP, 3);
-            }
-            finally { g.Exit(); }
+            Assert.Equal(10 - (3 + 5) * 1.5f * 2 / (4 + 3), zombie.HP, 3);
+            Assert.Equal(1, zombie.Arrows); // dropped when it dies
+            World.Frame(g, input);
+            Assert.Empty(shots);
+            Assert.Equal(40 - 3 / 3.6f, hero.EP, 3);
         }
 
         [Fact]
         public void AFireballIsPaidFromEnergyAndItsExplosionHurtsTheEnemyItHits()
         {
-            GameOn g = Start(h => h.Info.EquiptedSpells[0].spell = new SpellFireBall());
-            Hero hero = g.PlayerHero1;
-            try
-            {
-                Enemy zombie = World.Put(g, "Zombie", new Vector2(120, 0));
-                hero.EP = 2;
-                World.Frame(g, input, Keys.LeftShift);
-                World.Frame(g, input, true, false, Keys.LeftShift);
-                Assert.Equal(Character.State.SpellCharge, hero.CurrentState); // 2.5 * 3 / 3.6 is more
-                World.Frame(g, input);
-                Assert.Equal(Character.State.Nothing, hero.CurrentState);
+            Start(h => h.Info.EquiptedSpells[0].spell = new SpellFireBall());
+            Enemy zombie = World.Put(g, "Zombie", new Vector2(120, 0));
+            hero.EP = 2;
+            World.Frame(g, input, Keys.LeftShift);
+            World.Frame(g, input, true, false, Keys.LeftShift);
+            Assert.Equal(Character.State.SpellCharge, hero.CurrentState); // 2.5 * 3 / 3.6 is more
+            World.Frame(g, input);
+            Assert.Equal(Character.State.Nothing, hero.CurrentState);
 
-                hero.EP = 40;
-                Cast(g, false);
-                Assert.Equal(40 - 2.5f * 3 / 3.6f, hero.EP, 3);
-                Assert.True(World.Until(() => zombie.HP < 10, () => World.Frame(g, input)));
-                Assert.Equal(10 - 9 * 2 / (3 + 3f), zombie.HP, 3); // magic 3 * 3 against magic armour 3
-            }
-            finally { g.Exit(); }
+            hero.EP = 40;
+            Cast(false);
+            Assert.Equal(40 - 2.5f * 3 / 3.6f, hero.EP, 3);
+            Until(() => zombie.HP < 10);
+            Assert.Equal(10 - 9 * 2 / (3 + 3f), zombie.HP, 3); // magic 3 * 3 against magic armour 3
         }
 
         [Fact]
         public void CureHealsTheCasterAndTheMagicShieldTakesDamageUntilItBreaks()
         {
-            GameOn g = Start(h => { h.Info.EquiptedSpells[0].spell = new SpellMagicShield(); h.Info.EquiptedSpells[1].spell = new SpellCure(); });
-            Hero hero = g.PlayerHero1;
-            try
-            {
-                hero.HP = 20;
-                Cast(g, true);
-                Assert.True(World.Until(() => hero.HP > 20, () => World.Frame(g, input)));
-                Assert.Equal(26, hero.HP, 3); // 2 * magic 3
-                Assert.Equal(40 - 4 * 3 / 3.6f, hero.EP, 3);
+            Start(h => { h.Info.EquiptedSpells[0].spell = new SpellMagicShield(); h.Info.EquiptedSpells[1].spell = new SpellCure(); });
+            hero.HP = 20;
+            Cast(true);
+            Until(() => hero.HP > 20);
+            Assert.Equal(26, hero.HP, 3); // 2 * magic 3
+            Assert.Equal(40 - 4 * 3 / 3.6f, hero.EP, 3);
 
-                Cast(g, false);
-                var shield = Assert.IsType<MagicShieldBuff>(Assert.Single(hero.AllBuffs));
-                Assert.Equal(15, shield.Duration); // 5 * magic 3
-                hero.DamageCharacter(10, 0, 0);
-                Assert.Equal(26, hero.HP, 3);
-                Assert.Equal(5, shield.Duration);
-                hero.DamageCharacter(11, 0, 0); // 5 taken, 6 go through the armour 3
-                Assert.Equal(26 - 6 * 2 / (3 + 3f), hero.HP, 3);
-                Assert.True(World.Until(() => hero.AllBuffs.Count == 0));
-            }
-            finally { g.Exit(); }
+            Cast(false);
+            var shield = Assert.IsType<MagicShieldBuff>(Assert.Single(hero.AllBuffs));
+            Assert.Equal(15, shield.Duration); // 5 * magic 3
+            hero.DamageCharacter(10, 0, 0);
+            Assert.Equal(26, hero.HP, 3);
+            Assert.Equal(5, shield.Duration);
+            hero.DamageCharacter(11, 0, 0); // 5 taken, 6 go through the armour 3
+            Assert.Equal(26 - 6 * 2 / (3 + 3f), hero.HP, 3);
+            Assert.True(World.Until(() => hero.AllBuffs.Count == 0));
         }
 
         [Fact]
         public void AnEnemyInReachStrikesTheHeroThroughHisArmourButNotWhileHeBlocksFacingIt()
         {
-            GameOn g = Start(h => h.Info.EquiptedArmor[1].armor = new ArmorLeather());
-            Hero hero = g.PlayerHero1;
-            try
-            {
-                Enemy zombie = World.Put(g, "Zombie", new Vector2(30, 0));
-                zombie.CriticalChance = -1;
-                Assert.True(World.Until(() => hero.HP < 40, () => World.Frame(g, input)));
-                Assert.Equal(hero, zombie.Target);
-                Assert.Equal(40 - 10 * 2 / (3 + 6 + 3f), hero.HP, 3); // zombie 10 against 3 + leather 6
+            Start(h => h.Info.EquiptedArmor[1].armor = new ArmorLeather());
+            Enemy zombie = World.Put(g, "Zombie", new Vector2(30, 0));
+            zombie.CriticalChance = -1;
+            Until(() => hero.HP < 40);
+            Assert.Equal(hero, zombie.Target);
+            Assert.Equal(40 - 10 * 2 / (3 + 6 + 3f), hero.HP, 3); // zombie 10 against 3 + leather 6
 
-                float hp = hero.HP;
-                World.Frame(g, input, Keys.Space);
-                Assert.Equal(Character.State.Block, hero.CurrentState);
-                // a blocked strike slows the zombie's attack (10) to half
-                Assert.True(World.Until(() => zombie.AnimationSpeed == 5, () => World.Frame(g, input, Keys.Space)));
-                Assert.Equal(hp, hero.HP);
-            }
-            finally { g.Exit(); }
+            float hp = hero.HP;
+            World.Frame(g, input, Keys.Space);
+            Assert.Equal(Character.State.Block, hero.CurrentState);
+            // a blocked strike slows the zombie's attack (10) to half
+            Until(() => zombie.AnimationSpeed == 5, Keys.Space);
+            Assert.Equal(hp, hero.HP);
         }
 
         [Fact]
         public void EveryKindTheSpawnerMakesSeesTheHeroTurnsToHimAndHurtsHim()
         {
-            GameOn g = Start();
-            Hero hero = g.PlayerHero1;
+            Start();
             var shots = Play.Field<List<Shot>>(g, "AllShots");
             try
             {
@@ -180,10 +156,18 @@ namespace ElvesOfLorien.Tests
                 World.Frame(g, input);
                 Assert.All(all, e => Assert.Equal(hero, e.Target));
                 bool missile = false;
-                World.Until(() => false, () => { World.Frame(g, input); missile |= shots.Any(s => s is MagicMissile); }, 2500);
-                Assert.True(missile);
+                var nearest = all.Select(e => 120f).ToArray();
+                World.Until(() => false, () =>
+                {
+                    World.Frame(g, input);
+                    missile |= shots.Any(s => s is MagicMissile);
+                    for (int i = 0; i < 5; i++) nearest[i] = Math.Min(nearest[i], Vector2.Distance(all[i].Position, hero.Position));
+                }, 2500);
+                World.Draw(fixture.Game, g);
+                Assert.True(missile); // the spirit's
                 Assert.True(hero.HP < 10000);
-                Assert.All(all, e => Assert.True(Math.Abs(MeltaTix.Object.WrapAngle(e.Angle - (float)Math.Atan2(hero.Position.Y - e.Position.Y, hero.Position.X - e.Position.X))) < 0.5f));
+                Assert.All(new[] { 0, 1, 3 }, i => Assert.True(nearest[i] < 60)); // the zombie, slime and knight come to strike
+                Assert.All(all, e => Assert.True(Math.Abs(MeltaTix.Object.WrapAngle(e.Angle - (float)Math.Atan2(hero.Position.Y - e.Position.Y, hero.Position.X - e.Position.X))) < 0.1f));
             }
             finally { g.Exit(); }
         }
@@ -195,25 +179,24 @@ namespace ElvesOfLorien.Tests
             FieldInfo on = typeof(MainGame).GetField("gameOn", BindingFlags.NonPublic | BindingFlags.Instance);
             FieldInfo box = typeof(MainGame).GetField("Checkbox", BindingFlags.NonPublic | BindingFlags.Instance);
             MethodInfo dead = typeof(MainGame).GetMethod("CheckIfDead", BindingFlags.NonPublic | BindingFlags.Instance);
-            GameOn g = Start();
+            Start();
             g.SaveSlot = 9;
             DataHandler.CheckIfSaveExist(9);
             on.SetValue(m, g);
             try
             {
-                g.PlayerHero1.HP = 1;
+                hero.HP = 1;
                 World.Put(g, "Zombie", new Vector2(30, 0));
-                Assert.True(World.Until(() => !g.PlayerHero1.IsAlive, () => World.Frame(g, input)));
+                Until(() => !hero.IsAlive);
                 Assert.True(World.Until(() => box.GetValue(m) != null, () => { World.Frame(g, input); dead.Invoke(m, null); }, 7000));
                 Assert.Contains("You died!", ((CheckBox)box.GetValue(m)).text);
-                Assert.Equal(20, g.PlayerHero1.HP);
+                Assert.Equal(20, hero.HP);
                 Hero saved = null;
                 Assert.True(World.Until(() => { try { saved = DataHandler.LoadHero(9); return true; } catch (Exception) { return false; } }));
                 Assert.Equal(20, saved.HP);
             }
             finally
             {
-                g.Exit();
                 on.SetValue(m, null);
                 box.SetValue(m, null);
                 World.Until(() => { try { Directory.Delete("Content/Saves/Character9", true); return true; } catch (IOException) { return false; } });
@@ -236,6 +219,7 @@ namespace ElvesOfLorien.Tests
         [Fact]
         public void SpawnByPointsStartsWithZombiesComesFasterWithScoreAndByTableDrawsOnlyItsKinds()
         {
+            int respawn = Enemy.RespawnTime;
             Assert.All(Enumerable.Range(0, 20), i => Assert.IsType<Zombie>(Enemy.Spawn(1)));
             Assert.Equal(2000000 / 2001 + 7, Enemy.RespawnTime);
             Assert.IsNotType<Zombie>(Enemy.Spawn(2000000000));
@@ -245,6 +229,7 @@ namespace ElvesOfLorien.Tests
             var drawn = Enumerable.Range(0, 200).Select(i => Enemy.Spawn(table, 100).GetType()).ToList();
             Assert.Equal(new[] { typeof(BlueSlime), typeof(Wolf) }, drawn.Distinct().OrderBy(t => t.Name));
             Assert.InRange(drawn.Count(t => t == typeof(Wolf)), 40, 120);
+            Enemy.RespawnTime = respawn;
         }
     }
 }

@@ -35,6 +35,7 @@ namespace ElvesOfLorien.Tests
             var game = new GameOn { PlayerHero1 = new Adventurer() };
             game.PlayerHero1.StartNewCharacter();
             game.Load(f.Game.Content);
+            World.Until(() => game.PlayerHero1.DrawOffset == game.PlayerHero1.Position);
             return game;
         }
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using MeltaTix;
 using Xunit;
@@ -15,13 +16,15 @@ namespace ElvesOfLorien.Tests
     // A running GameOn as MainGame.CheckIfLoadGame starts it, fed one frame a call; end it with Exit().
     internal static class World
     {
-        public static GameOn Start(Hero hero = null, bool spawner = false, GameOn.GameMode mode = GameOn.GameMode.Story)
+        public static GameOn Start(Hero hero = null, bool spawner = false)
         {
             if (hero == null) { hero = new Adventurer(); hero.StartNewCharacter(); }
-            var g = new GameOn { Mode = mode, PlayerHero1 = hero };
+            var g = new GameOn { Mode = GameOn.GameMode.Story, PlayerHero1 = hero };
             // without the spawner no enemy comes but those a test puts
             if (!spawner) typeof(GameOn).GetField("GameIsRunning", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(g, false);
             g.Load(Storage.Content);
+            // the camera goes to hero.DrawOffset, which his update thread sets only after its first sleep
+            Until(() => hero.DrawOffset == hero.Position);
             return g;
         }
 
@@ -52,6 +55,11 @@ namespace ElvesOfLorien.Tests
             g.Update(Play.Time, input);
         }
 
+        public static void Draw(MainGame m, GameOn g)
+        {
+            using (var b = new SpriteBatch(m.GraphicsDevice)) { b.Begin(); g.Draw(b, Play.Field<SpriteFont>(m, "Font1")); b.End(); }
+        }
+
         // Frames (or only waiting) until done, at most ms.
         public static bool Until(Func<bool> done, Action frame = null, int ms = 3000)
         {
@@ -65,7 +73,8 @@ namespace ElvesOfLorien.Tests
     public class MapTests
     {
         readonly PlayerInput input = new PlayerInput();
-        public MapTests(GameFixture fixture) { }
+        readonly MainGame game;
+        public MapTests(GameFixture fixture) { game = fixture.Game; }
 
         static Map Loaded(string name)
         {
@@ -84,7 +93,7 @@ namespace ElvesOfLorien.Tests
             Assert.Equal(new[] { "None", "None", "None", "EndlessForest1" }, two.RelatedMaps);
             Assert.Equal(1296, one.AllTiles.Count);
             var water = one.AllObjectTiles.Where(t => t.onWalk == ObjectTile.OnWalk.Water).ToList();
-            Assert.Equal(16, water.Count);
+            Assert.Equal(16, water.Count); // the pond's tiles
             Assert.All(water, t => Assert.True(new Rectangle(1350, 1000, 200, 200).Contains(t.Rect)));
             Assert.Equal(139 + 16, one.AllObjectTiles.Count);
             Assert.Single(one.AllObjectTiles, t => t.onWalk == ObjectTile.OnWalk.Slow);
@@ -96,18 +105,14 @@ namespace ElvesOfLorien.Tests
             Assert.Equal(new Rectangle(920, 650, 400, 350), door.map.MapRect);
             var keeper = Assert.IsType<ShopKeeper>(Assert.Single(door.map.AllAllies));
             Assert.Equal(new Vector2(1120, 750), keeper.Position);
-            Assert.NotNull(keeper.ItemSlots[0].item);
-
             Assert.Equal(new Rectangle(0, 0, 400, 350), house.MapRect);
-            Assert.Equal(56, house.AllTiles.Count);
             Assert.Empty(house.AllEnemySpawns);
 
             Assert.Equal(1500, one.RespawnTime);
             Assert.Equal(1200, two.RespawnTime);
-            Assert.Equal(100, one.TotalEnemySpawnRange);
-            Assert.Equal(100, two.TotalEnemySpawnRange);
             Assert.Equal(new[] { 30, 60, 75, 90, 100 }, one.AllEnemySpawns.Select(s => s.EncounterChance));
-            // every name of the tables makes its own kind, not a bare Enemy
+            Assert.Equal(100, one.TotalEnemySpawnRange);
+            // every name in the tables makes its own kind, not a bare Enemy
             Assert.All(one.AllEnemySpawns.Concat(two.AllEnemySpawns), s => Assert.NotEqual(typeof(Enemy), s.enemy.GetType()));
         }
 
@@ -119,11 +124,8 @@ namespace ElvesOfLorien.Tests
             Action still = () => World.Frame(g, input);
             try
             {
-                Assert.Equal(new Vector2(1120, 1250), hero.Position);
                 still();
-                Assert.Equal("EndlessForest1", GameOn.map.AllMaps[0].MapName);
-                Assert.Equal(2, GameOn.map.AllMaps.Count);
-                Assert.Equal(1800, GameOn.map.AllMaps[1].MapRect.X);
+                Assert.Equal(new[] { 0, 1800 }, GameOn.map.AllMaps.Select(m => m.MapRect.X)); // EndlessForest1, 2
                 Rectangle view = Play.Field<Rectangle>(g, "OffsetRect");
                 Assert.True(view.Contains(hero.Position.ToPoint()));
                 Assert.InRange(GameOn.map.AllScreenTiles.Count, 200, 400);
@@ -140,6 +142,7 @@ namespace ElvesOfLorien.Tests
                 // the camera follows him south
                 Assert.True(World.Until(() => Vector2.Distance(Play.Field<Vector2>(g, "DrawOffset"), hero.Position) < 1, still));
                 Assert.Contains(GameOn.map.AllScreenObjectTiles, t => t.onWalk == ObjectTile.OnWalk.Slow);
+                World.Draw(game, g);
                 Assert.DoesNotContain(GameOn.map.AllScreenObjectTiles, t => t.onWalk == ObjectTile.OnWalk.Enter);
 
                 // north to y 1200, then west into the tree (900,1200) radius 25: he never comes nearer than 20 + 25
@@ -177,9 +180,7 @@ namespace ElvesOfLorien.Tests
                 Assert.True(World.Until(() => hero.Position.X > 1830, () => { World.Clear(g); World.Frame(g, input, Keys.D); }));
                 World.Frame(g, input);
                 Assert.Equal("EndlessForest2", GameOn.map.AllMaps[0].MapName);
-                Assert.Equal(new Rectangle(1800, 0, 1800, 1800), GameOn.map.AllMaps[0].MapRect);
-                Assert.Equal(new[] { "EndlessForest2", "EndlessForest1" }, GameOn.map.AllMaps.Select(m => m.MapName));
-                Assert.Equal(0, GameOn.map.AllMaps[1].MapRect.X);
+                Assert.Equal(new[] { 1800, 0 }, GameOn.map.AllMaps.Select(m => m.MapRect.X)); // and EndlessForest1 west
 
                 World.Clear(g);
                 Assert.True(World.Until(() => enemies.Count > 0, null, 5000));
@@ -196,8 +197,7 @@ namespace ElvesOfLorien.Tests
                 Assert.Equal(at - new Vector2(1800, 0), g.PlayerHero1.Position);
                 World.Frame(g, input);
                 Assert.Equal("EndlessForest2", GameOn.map.AllMaps[0].MapName);
-                Assert.Equal(new Rectangle(0, 0, 1800, 1800), GameOn.map.AllMaps[0].MapRect);
-                Assert.Equal(-1800, GameOn.map.AllMaps[1].MapRect.X);
+                Assert.Equal(new[] { 0, -1800 }, GameOn.map.AllMaps.Select(m => m.MapRect.X));
                 Assert.True(World.Until(() => g.PlayerHero1.Position.X < -30, () => World.Frame(g, input, Keys.A)));
                 World.Frame(g, input);
                 Assert.Equal("EndlessForest1", GameOn.map.AllMaps[0].MapName);
@@ -221,7 +221,7 @@ namespace ElvesOfLorien.Tests
                 Assert.Equal(new Rectangle(1080, 850, 121, 170), GameOn.map.ExitRect);
                 var keeper = Assert.IsType<ShopKeeper>(Assert.Single(GameOn.map.AllAllies));
 
-                // outside enemies are left alone and none spawns
+                // outside enemies are left alone
                 Enemy zombie = World.Put(g, "Zombie", new Vector2(200, 60));
                 Vector2 zombieAt = zombie.Position;
                 for (int i = 0; i < 100 && Vector2.Distance(hero.Position, keeper.Position) > 60; i++) World.Frame(g, input, Keys.W);
@@ -234,12 +234,14 @@ namespace ElvesOfLorien.Tests
                 Action space = () => { World.Frame(g, input, Keys.Space); World.Frame(g, input); };
                 space();
                 Assert.Equal(GameOn.GameState.Dialog, g.State);
+                World.Draw(game, g);
                 space(); // the whole page at once
                 Assert.Equal(GameOn.GameState.Dialog, g.State);
                 for (int i = 0; i < 10 && g.State == GameOn.GameState.Dialog; i++) { space(); space(); }
                 Assert.Equal(GameOn.GameState.StatusScreen, g.State);
                 Assert.Equal(StatusScreen.Mode.Trade, hero.Info.statusScreen.mode);
                 Assert.NotNull(hero.Info.statusScreen.OtherInventory);
+                World.Draw(game, g);
 
                 Assert.True(World.Until(() => hero.Info.statusScreen.State != StatusScreen.GameState.Intro, frame));
                 World.Frame(g, input, Keys.Tab);

@@ -1019,6 +1019,7 @@ namespace MeltaTix
                         Damage = -Buff.Duration;
                         Buff.Duration = 0;
                     }
+                    else Damage = 0;
 
                     Buff.Duration -= (int)MagicDamage;
 
@@ -1030,7 +1031,7 @@ namespace MeltaTix
 
                     Buff.ObjectColor.A = Buff.ObjectColor.R = Buff.ObjectColor.G = Buff.ObjectColor.B = (byte)((Buff.Duration * 200 / Buff.Max) + 55);
 
-                    if (Buff.Duration >= 0)
+                    if (Damage == 0 && MagicDamage == 0)
                         return;
                 }
             }
