@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using MeltaTix;
 using Xunit;
 
@@ -14,9 +15,11 @@ namespace ElvesOfLorien.Tests
         readonly ShopKeeper shop;
         readonly StatusScreen s;
         readonly PlayerInput input = new PlayerInput();
+        readonly MainGame game;
 
         public TradeTests(GameFixture fixture)
         {
+            game = fixture.Game;
             string[] map = File.ReadAllLines("Content/Map/HouseShop.nmap");
             int a = Array.IndexOf(map, "Allies");
             shop = (ShopKeeper)Ally.GetCharacter(int.Parse(map[a + 1]), map[a + 4], new Vector2(float.Parse(map[a + 2]), float.Parse(map[a + 3])));
@@ -49,8 +52,14 @@ namespace ElvesOfLorien.Tests
         }
 
         [Fact]
-        public void BuyingASwordPaysItsPriceAndPutsItInTheInventoryWhereItStaysAfterLoading()
+        public void EachWareDescribesItselfAndBuyingASwordPaysItsPriceAndPutsItInTheInventoryWhereItStaysAfterLoading()
         {
+            foreach (ItemSlot slot in shop.ItemSlots)
+            {
+                Play.Step(input, (int)slot.Position.X, (int)slot.Position.Y);
+                s.Update(Play.Time, input, GameOn.GameMode.Story);
+                MenuPlay.Draw(game, sb => s.Draw(sb, Storage.Content.Load<SpriteFont>("Font1")));
+            }
             hero.Gold = 200;
             Buy<SwordSmall>();
 

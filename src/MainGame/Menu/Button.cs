@@ -50,7 +50,7 @@ namespace MeltaTix
         {
             Draw(spritebatch);
             if (text != null)
-                spritebatch.DrawString(font, text, Position - font.MeasureString(text) / 2, ObjectColor);
+                spritebatch.DrawString(font, text, new Vector2(Position.X - text.Length * 7, Position.Y - 16), ObjectColor);
         }
 
         public void Exit()
