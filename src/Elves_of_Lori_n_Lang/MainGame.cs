@@ -194,7 +194,7 @@ namespace MeltaTix
                 if(DataHandler.CheckIfSaveExist(10))
                 {
                     gameOn.PlayerHero1 = DataHandler.LoadHero(10);
-                    gameOn.Score = gameOn.PlayerHero1.Score = float.Parse(gameOn.PlayerHero1.Name);
+                    gameOn.Score = float.Parse(gameOn.PlayerHero1.Name);
 
                 }
                 else {

@@ -125,6 +125,20 @@ namespace ElvesOfLorien.Tests
         }
 
         [Fact]
+        public void AnAnimationThatDoesNotLoopStaysOnItsLastFrameAndAnEndedBuffStopsAnimating()
+        {
+            var once = new AnimatedObject { Pic = 2, Width = 10, Height = 10, Frame = 3 };
+            once.UpdateDrawRectangle();
+            Assert.Equal(new Rectangle(10, 10, 10, 10), once.DrawRectangle);
+
+            var buff = new Buff { Gfx = Storage.TexMagicShield, Pic = 2, AnimationSpeed = 5, buffType = Buff.BuffType.EOT };
+            buff.LoadGraphics();
+            System.Threading.Thread.Sleep(50); // its thread sleeps between frames
+            buff.End();
+            Assert.True(buff.PlayAnimation.Join(1000));
+        }
+
+        [Fact]
         public void AnEnemyInReachStrikesTheHeroThroughHisArmourButNotWhileHeBlocksFacingIt()
         {
             Start(h => h.Info.EquiptedArmor[1].armor = new ArmorLeather());

@@ -180,11 +180,17 @@ namespace ElvesOfLorien.Tests
                 Assert.True(next.ShowFps.value);
                 Assert.False(next.VerticalFramerate.value);
                 Assert.Equal(50, next.SoundEffectVolume.Current);
+
+                // applied as on the way back to the title: the screen takes the saved resolution
+                next.UpdateOptions(graphics, game.GraphicsDevice, game.ShowFps);
+                Assert.Equal((int)res.X, MainGame.ScreenBounds.Width);
             }
             finally
             {
                 File.Delete("Content/Saves/Options.ini");
                 graphics.PreferredBackBufferWidth = 800; graphics.PreferredBackBufferHeight = 600;
+                graphics.ApplyChanges();
+                MainGame.ScreenBounds = game.GraphicsDevice.Viewport;
                 Storage.SoundEffectVolume = volume;
             }
         }
@@ -283,8 +289,8 @@ namespace ElvesOfLorien.Tests
                 float score = on.Score;
                 Assert.InRange(score, 120f, 121f);
                 Action frame = () => MenuPlay.GameFrame(game, input);
-                frame();
-                Assert.True(on.Score > score); // counts up with time
+                for (int i = 0; i < 50; i++) frame();
+                Assert.Equal(score + 50 * 0.016f, on.Score, 3); // counts up with time, a point a second
 
                 on.PlayerHero1.ObjectColor.G = 0; // the end of the death fade
                 frame();

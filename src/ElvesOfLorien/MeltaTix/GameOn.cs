@@ -97,7 +97,7 @@ namespace MeltaTix
                         case GameMode.Story:
                             break;
                         case GameMode.Score:
-                            float KillRecorded = (PlayerHero1.Score - Score) * (float)gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f;
+                            float KillRecorded = PlayerHero1.Score * (float)gameTime.ElapsedGameTime.TotalMilliseconds * 0.001f;
                             if (map.InsideMap == null) Score += (float)gameTime.ElapsedGameTime.TotalSeconds;
                             Score += KillRecorded;
                             PlayerHero1.Score -= KillRecorded;

@@ -60,8 +60,8 @@ namespace MeltaTix
             DataHandler.LoadOptions(this, graphics);
             graphics.IsFullScreen = FullScreen.value;
             graphics.SynchronizeWithVerticalRetrace = VerticalFramerate.value;
-            MainGame.ScreenBounds = GraphicDevice.Viewport;
             graphics.ApplyChanges();
+            MainGame.ScreenBounds = GraphicDevice.Viewport;
             ShowFps = this.ShowFps.value;
             Storage.SoundEffectVolume = SoundEffectVolume.Current / 100f;
 

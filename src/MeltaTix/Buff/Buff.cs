@@ -70,7 +70,7 @@ namespace MeltaTix
         }
         public virtual void End()
         {
-            if (PlayAnimation != null && PlayAnimation.ThreadState == System.Threading.ThreadState.Running)
+            if (PlayAnimation != null && PlayAnimation.IsAlive)
             {
                 IsAlive = false;
             }

@@ -64,6 +64,7 @@ namespace MeltaTix
                 }
                 else
                 {
+                    Frame = Pic * Pic - 1;
                     IsAnimated = false;
                 }
             }
