@@ -181,7 +181,7 @@ namespace ElvesOfLorien.Tests
                 Assert.False(next.VerticalFramerate.value);
                 Assert.Equal(50, next.SoundEffectVolume.Current);
 
-                // applied as on the way back to the title: the screen takes the saved resolution
+                // applied as MainGame applies the saved options: the screen bounds follow the saved resolution
                 next.UpdateOptions(graphics, game.GraphicsDevice, game.ShowFps);
                 Assert.Equal((int)res.X, MainGame.ScreenBounds.Width);
             }
