@@ -26,7 +26,7 @@ namespace MeltaTix
             : base()
         { }
 
-        public override void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTitles, List<Ally> Allies)
+        public override void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTiles, List<Ally> Allies)
         {
             if (IsAlive)
             {
@@ -47,7 +47,7 @@ namespace MeltaTix
                                 Frame = 0;
                                 ChangeAnimation(Charge, 0);
 
-                                WalkingAngle = CalculateJumpDirection(AllTitles, AllEnemies);
+                                WalkingAngle = CalculateJumpDirection(AllTiles, AllEnemies);
                             }
                             else if (Vector2.Distance(Position, Target.Position) < (JumpDistance * 0.8f) + Radie + Target.Radie) //chack if to close move slowly away
                             {
@@ -153,7 +153,7 @@ namespace MeltaTix
                             Frame = 0;
                             ChangeAnimation(Charge,0);
 
-                            WalkingAngle = CalculateJumpDirection(AllTitles,AllEnemies);
+                            WalkingAngle = CalculateJumpDirection(AllTiles,AllEnemies);
                         }
                         break;
 
@@ -163,7 +163,7 @@ namespace MeltaTix
                             break;
                 }
                 
-                Position = MoveCharacter(gameTime, WalkingAngle, AllEnemies, AllTitles, Allies);
+                Position = MoveCharacter(gameTime, WalkingAngle, AllEnemies, AllTiles, Allies);
 
                 Health.Position = Position;
             }

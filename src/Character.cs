@@ -56,7 +56,7 @@ namespace MeltaTix
             Rect.Y = (int)TmpPosition.Y - Rect.Height / 2;
         }
 
-        public virtual void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTitles, List<Ally> Allies)
+        public virtual void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTiles, List<Ally> Allies)
         { }
 
         public virtual Vector2 MoveCharacter(GameTime gameTime, float MovingAngle, List<Enemy> AllEnemies, List<ObjectTile> AllTiles, List<Ally> Allies)

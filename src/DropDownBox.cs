@@ -13,7 +13,7 @@ namespace MeltaTix
 
 
         public List<Vector2> Resolutions = new List<Vector2>();
-        List<Button> ListRexts = new List<Button>();
+        List<Button> ResolutionButtons = new List<Button>();
 
 
         Texture2D GfxBox;
@@ -80,7 +80,7 @@ namespace MeltaTix
             
             for (int i = 0; i < Resolutions.Count; i++)
             {
-                ListRexts.Add(new Button() { Box = new Rectangle(Box.X, Box.Y - (Resolutions.Count - 1) * 40 + i * 30, 250, 30)});
+                ResolutionButtons.Add(new Button() { Box = new Rectangle(Box.X, Box.Y - (Resolutions.Count - 1) * 40 + i * 30, 250, 30)});
             }
         }
 
@@ -97,10 +97,10 @@ namespace MeltaTix
 
             if (Active == true)
             {
-                for (int i = 0; i < ListRexts.Count; i++)
+                for (int i = 0; i < ResolutionButtons.Count; i++)
                 {
-                    ListRexts[i].Update(gametime, Input);
-                    if (ListRexts[i].Click == true)
+                    ResolutionButtons[i].Update(gametime, Input);
+                    if (ResolutionButtons[i].Click == true)
                     {
                         SelectedResolutionIndex = i;
                         UpdateText();
@@ -130,11 +130,11 @@ namespace MeltaTix
             {
                 spritebatch.Draw(GfxBox, ItemBox, Color.White);
               
-                for (int i = 0; i < ListRexts.Count; i++)
+                for (int i = 0; i < ResolutionButtons.Count; i++)
                 {
-                    if (ListRexts[i].Hover == true)
+                    if (ResolutionButtons[i].Hover == true)
                     {
-                        spritebatch.Draw(GfxBox, ListRexts[i].Box, Color.ForestGreen);
+                        spritebatch.Draw(GfxBox, ResolutionButtons[i].Box, Color.ForestGreen);
                     }
                 }
                 for (int i = 0; i < Resolutions.Count; i++)

@@ -64,9 +64,9 @@ namespace MeltaTix
             base.LoadGraphics();
 
         }
-        public override void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTitles, List<Ally> Allies)
+        public override void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTiles, List<Ally> Allies)
         {
-            base.Update(gameTime, AllEnemies, AllShots, AllTitles, Allies);
+            base.Update(gameTime, AllEnemies, AllShots, AllTiles, Allies);
 
             Light.Position = Position;
             

@@ -101,7 +101,7 @@ namespace MeltaTix
             return spawn;
         }
 
-        public override void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTitles, List<Ally> Allies)
+        public override void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTiles, List<Ally> Allies)
         {
             IsWalking = false;
             if (IsAlive)
@@ -174,7 +174,7 @@ namespace MeltaTix
                 ObjectColor = new Color((byte)Opacity, (byte)Opacity, (byte)Opacity, (byte)0);
             }
 
-            Position = MoveCharacter(gameTime, Angle, AllEnemies, AllTitles, Allies);
+            Position = MoveCharacter(gameTime, Angle, AllEnemies, AllTiles, Allies);
             Health.Position = Position;
         }
 
@@ -228,35 +228,35 @@ namespace MeltaTix
             Gfx = null;
             Walk = null;
             Attack = null;
-            Item Gold = Dropp();
+            Item DroppedItem = Dropp();
 
-            if (Gold != null)
+            if (DroppedItem != null)
             {
-                Gold.LoadGraphics();
-                Gold.Gfx = Gold.IconGfx;
-                AllItems.Add(Gold);
+                DroppedItem.LoadGraphics();
+                DroppedItem.Gfx = DroppedItem.IconGfx;
+                AllItems.Add(DroppedItem);
             }
 
             if (Arrows > 0)
             {
-                Gold = new ItemArrow();
-                Gold.Position = Position;
-                Gold.LoadGraphics();
-                Gold.Gfx = Gold.IconGfx;
-                Gold.Size = 0.5f;
-                Gold.Stack = Storage.random.Next(0, Arrows + 1);
-                if(Gold.Stack > 0)
-                    AllItems.Add(Gold);
+                DroppedItem = new ItemArrow();
+                DroppedItem.Position = Position;
+                DroppedItem.LoadGraphics();
+                DroppedItem.Gfx = DroppedItem.IconGfx;
+                DroppedItem.Size = 0.5f;
+                DroppedItem.Stack = Storage.random.Next(0, Arrows + 1);
+                if(DroppedItem.Stack > 0)
+                    AllItems.Add(DroppedItem);
             }
 
             if (PlayerHero.HP < PlayerHero.HPMax && Storage.random.Next(0, 100) > 50)
             {
-                Gold = new Heart();
-                Gold.Position = Position;
-                Gold.LoadGraphics();
-                Gold.Gfx = Gold.IconGfx;
-                Gold.Size = 0.5f;
-                AllItems.Add(Gold);
+                DroppedItem = new Heart();
+                DroppedItem.Position = Position;
+                DroppedItem.LoadGraphics();
+                DroppedItem.Gfx = DroppedItem.IconGfx;
+                DroppedItem.Size = 0.5f;
+                AllItems.Add(DroppedItem);
             }
             PlayerHero.Experiance += Experiance;
             PlayerHero.Score += Experiance * 18;

@@ -20,7 +20,7 @@ namespace MeltaTix
             DamageFrame = 100;
         }
 
-        public override void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTitles, List<Ally> Allies)
+        public override void Update(GameTime gameTime, List<Enemy> AllEnemies, List<Shot> AllShots, List<ObjectTile> AllTiles, List<Ally> Allies)
         {
             if (IsAlive)
             {
@@ -149,7 +149,7 @@ namespace MeltaTix
                 
             }
 
-            Position = MoveCharacter(gameTime, Angle, AllEnemies, AllTitles, Allies);
+            Position = MoveCharacter(gameTime, Angle, AllEnemies, AllTiles, Allies);
             Health.Position = Position;
         }
         public override void DamageCharacter(float Damage, float MagicDamage, float angle)

@@ -324,7 +324,7 @@ namespace MeltaTix
             Info.Draw(spritebatch, font, this);
         }
 
-        public void Update(GameTime gameTime, PlayerInput Input, Vector2 DrawOffset, float Zoom, List<Enemy> AllEnemies, List<ObjectTile> AllTitles, List<Ally> Allies)
+        public void Update(GameTime gameTime, PlayerInput Input, Vector2 DrawOffset, float Zoom, List<Enemy> AllEnemies, List<ObjectTile> AllTiles, List<Ally> Allies)
         {
             this.Input = Input;
 
@@ -334,7 +334,7 @@ namespace MeltaTix
             IsWalking = CheckIfWalking();
             CalculateWalkingAngle();
 
-            Position = MoveCharacter(gameTime, Feet.Angle, AllEnemies, AllTitles, Allies);
+            Position = MoveCharacter(gameTime, Feet.Angle, AllEnemies, AllTiles, Allies);
 
             IsAnimated = true;
 
@@ -905,10 +905,10 @@ namespace MeltaTix
                                     FullDamage /= 2;
                                     MagicDamage = getTotalMagicDamage();
 
-                                    MagicEffect Temp = new MagicEffect();
-                                    Temp.LoadGraphics();
-                                    Temp.Position = AllEnemies[i].Position;
-                                    GameOn.AllEffects.Add(Temp);
+                                    MagicEffect effect = new MagicEffect();
+                                    effect.LoadGraphics();
+                                    effect.Position = AllEnemies[i].Position;
+                                    GameOn.AllEffects.Add(effect);
                                 }
 
                                 if (Storage.random.Next(0, 100) <= CriticalChance)
@@ -1004,11 +1004,11 @@ namespace MeltaTix
             {
                 if (AllBuffs[i].ToString() == "MeltaTix.MagicShieldBuff")
                 {
-                    IceSplitterEffect Temp = new IceSplitterEffect();
-                    Temp.LoadGraphics();
-                    Temp.ObjectColor = new Color(92, 184, 255, 255);
-                    Temp.Position = Position - new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * AllBuffs[i].Size * AllBuffs[i].Gfx.Width / 2;
-                    GameOn.AllEffects.Add(Temp);
+                    IceSplitterEffect splitter = new IceSplitterEffect();
+                    splitter.LoadGraphics();
+                    splitter.ObjectColor = new Color(92, 184, 255, 255);
+                    splitter.Position = Position - new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * AllBuffs[i].Size * AllBuffs[i].Gfx.Width / 2;
+                    GameOn.AllEffects.Add(splitter);
                     
                     MagicShieldBuff Buff = (MagicShieldBuff)AllBuffs[i];
 
@@ -1047,11 +1047,11 @@ namespace MeltaTix
                 ObjectColor.A = (byte)0;
             }
 
-            Blood Temp2 = new Blood();
-            Temp2.LoadGraphics();
-            Temp2.Position = Position;
-            Temp2.Angle = angle;
-            GameOn.AllEffects.Add(Temp2);
+            Blood blood = new Blood();
+            blood.LoadGraphics();
+            blood.Position = Position;
+            blood.Angle = angle;
+            GameOn.AllEffects.Add(blood);
         }
 
         public override Vector2 MoveCharacter(GameTime gameTime, float MovingAngle, List<Enemy> AllEnemies, List<ObjectTile> AllTiles, List<Ally> Allies)

@@ -29,7 +29,7 @@ namespace MeltaTix
             Closing,
         }
         #endregion
-        #region Bbject's
+        #region Objects
         public Object BackRound;
 
         Object BackRoundOverlay;

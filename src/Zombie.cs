@@ -54,59 +54,59 @@ namespace MeltaTix
         {
 
             int dice = new Random().Next(1, 100);
-            Item Temp = null;
+            Item item = null;
 
             if (dice > 70)
             {
-                Temp = new ItemArrow();
-                Temp.Size = 0.5f;
-                Temp.Position = this.Position;
+                item = new ItemArrow();
+                item.Size = 0.5f;
+                item.Position = this.Position;
             }
             else if (dice > 40)
             {
-                Temp = new Gold();
-                Temp.Size = 0.5f;
-                Temp.Position = this.Position;
-                Temp.GoldValue = new Random().Next(7, 15);
+                item = new Gold();
+                item.Size = 0.5f;
+                item.Position = this.Position;
+                item.GoldValue = new Random().Next(7, 15);
             }
             else if (dice > 20)
             {
-                Temp = new KnivesSmall();
-                Temp.Size = 0.5f;
-                Temp.Position = this.Position;
-                Temp.IsAnimated = false;
+                item = new KnivesSmall();
+                item.Size = 0.5f;
+                item.Position = this.Position;
+                item.IsAnimated = false;
             }
             else if (dice > 10)
             {
-                Temp = new BowWood();
-                Temp.Size = 0.5f;
-                Temp.Position = this.Position;
-                Temp.IsAnimated = false;
+                item = new BowWood();
+                item.Size = 0.5f;
+                item.Position = this.Position;
+                item.IsAnimated = false;
             }
 
             else if (dice > 6)
             {
-                Temp = new ArmorLeather();
-                Temp.Size = 0.5f;
-                Temp.Position = this.Position;
-                Temp.IsAnimated = false;
+                item = new ArmorLeather();
+                item.Size = 0.5f;
+                item.Position = this.Position;
+                item.IsAnimated = false;
             }
             else if (dice > 3)
             {
-                Temp = new BootsLeather();
-                Temp.Size = 0.5f;
-                Temp.Position = this.Position;
-                Temp.IsAnimated = false;
+                item = new BootsLeather();
+                item.Size = 0.5f;
+                item.Position = this.Position;
+                item.IsAnimated = false;
             }
             else
             {
-                Temp = new GlovesLeather();
-                Temp.Size = 0.5f;
-                Temp.Position = this.Position;
-                Temp.IsAnimated = false;
+                item = new GlovesLeather();
+                item.Size = 0.5f;
+                item.Position = this.Position;
+                item.IsAnimated = false;
             }
 
-            return Temp;
+            return item;
         }
     }
 }

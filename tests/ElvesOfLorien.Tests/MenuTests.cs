@@ -164,7 +164,7 @@ namespace ElvesOfLorien.Tests
                 Assert.Equal(50, o.SoundEffectVolume.Current);
                 // open the resolution list and pick its second line
                 Play.Click(input, o.ScreenResolutionBox.Position, update);
-                Rectangle line = Play.Field<List<Button>>(o.ScreenResolutionBox, "ListRexts")[1].Box;
+                Rectangle line = Play.Field<List<Button>>(o.ScreenResolutionBox, "ResolutionButtons")[1].Box;
                 Play.Click(input, new Vector2(line.Center.X, line.Center.Y), update);
                 Vector2 res = o.ScreenResolutionBox.Resolutions[1];
                 MenuPlay.Draw(game, menu.Draw);
