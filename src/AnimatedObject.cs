@@ -68,7 +68,7 @@ namespace MeltaTix
                     IsAnimated = false;
                 }
             }
-            DrawRectangle = new Rectangle((Frame % Pic) * Convert.ToInt32(Width), (Frame / Pic) * Convert.ToInt32(Height), Convert.ToInt32(Width), Convert.ToInt32(Height));
+            DrawRectangle = new Rectangle((Frame % Pic) * Width, (Frame / Pic) * Height, Width, Height);
         }
 
         public override void Draw(SpriteBatch spritebatch, Vector2 DrawOffset, float Zoom)
@@ -96,7 +96,7 @@ namespace MeltaTix
 
             IsAnimated    = NewAnimation.IsAnimated;
             IsLooping     = NewAnimation.IsLooping;
-            DrawRectangle = new Rectangle((Frame % Pic) * Convert.ToInt32(Width), (Frame / Pic) * Convert.ToInt32(Height), Convert.ToInt32(Width), Convert.ToInt32(Height));
+            DrawRectangle = new Rectangle((Frame % Pic) * Width, (Frame / Pic) * Height, Width, Height);
         }
 
         

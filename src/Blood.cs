@@ -23,7 +23,7 @@ namespace MeltaTix
 
             IsAnimated = true;
 
-            DrawRectangle = new Rectangle((Frame % Pic) * Convert.ToInt32(Width), (Frame / Pic) * Convert.ToInt32(Height), Convert.ToInt32(Width), Convert.ToInt32(Height));
+            DrawRectangle = new Rectangle((Frame % Pic) * Width, (Frame / Pic) * Height, Width, Height);
 
             base.LoadGraphics();
 

@@ -13,7 +13,6 @@ namespace MeltaTix
             MeleeKnockBack = 0.2f;
             Experiance = 4;
             AttackSpeed = 10;
-            var random = new Random();
             StandardMovementSpeed = MovementSpeed = 0.07f;
             AnimationSpeed = (int) (MovementSpeed*160);
             TurnAngleSpeed = 0.0022f;
@@ -54,7 +53,7 @@ namespace MeltaTix
                 item = new Gold();
                 item.Size = 0.5f;
                 item.Position = Position;
-                (item as Gold).GoldValue = random.Next(4, 10);
+                item.GoldValue = random.Next(4, 10);
             }
 
             return item;

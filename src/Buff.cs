@@ -45,10 +45,10 @@ namespace MeltaTix
                     HasEnded = true;
                 }
             }
-            DrawRectangle = new Microsoft.Xna.Framework.Rectangle(((int)Frame % Pic) * Convert.ToInt32(Width)
-                    , ((int)Frame / Pic) * Convert.ToInt32(Height)
-                    , Convert.ToInt32(Width)
-                    , Convert.ToInt32(Height));
+            DrawRectangle = new Microsoft.Xna.Framework.Rectangle((Frame % Pic) * Width
+                    , (Frame / Pic) * Height
+                    , Width
+                    , Height);
         }
 
         public virtual void Update(Hero hero)

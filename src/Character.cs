@@ -122,7 +122,7 @@ namespace MeltaTix
                         case ObjectTile.OnWalk.Circle:
                             if (Vector2.Distance(TmpPos, AllTiles[i].Position) < AllTiles[i].Radie + Radie)
                             {
-                                TmpPos = OnCollition(TmpPos, AllTiles[i] as Object);
+                                TmpPos = OnCollition(TmpPos, AllTiles[i]);
                             }
                             break;
 
@@ -163,7 +163,7 @@ namespace MeltaTix
                             {
                                 if (AllEnemies[i].IsAlive)
                                 {
-                                    TmpPos = OnCollition(TmpPos, AllEnemies[i] as Object);
+                                    TmpPos = OnCollition(TmpPos, AllEnemies[i]);
                                 }
                             }
                         }
@@ -183,7 +183,7 @@ namespace MeltaTix
                     {
                         if (Allies[i].IsAlive)
                         {
-                            TmpPos = OnCollition(TmpPos, Allies[i] as Object);
+                            TmpPos = OnCollition(TmpPos, Allies[i]);
                         }
                     }
                 }
@@ -233,8 +233,8 @@ namespace MeltaTix
 
         public virtual void DamageCharacter(float Damage, float MagicDamage, float angle)
         {
-            HP -= Damage * 2 / ((float)Armor + 3);
-            HP -= MagicDamage * 2 / ((float)MagicArmor + 3);
+            HP -= Damage * 2 / (Armor + 3);
+            HP -= MagicDamage * 2 / (MagicArmor + 3);
             
             if (HP < 1)
             {

@@ -24,7 +24,7 @@ namespace MeltaTix
 			this.Height = Gfx.Height / Pic;
 			this.Width = Gfx.Width / Pic;
 			this.IsAnimated = true;
-			this.DrawRectangle = new Rectangle(this.Frame % Pic * System.Convert.ToInt32(this.Width), this.Frame / Pic * System.Convert.ToInt32(this.Height), System.Convert.ToInt32(this.Width), System.Convert.ToInt32(this.Height));
+			this.DrawRectangle = new Rectangle(this.Frame % Pic * this.Width, this.Frame / Pic * this.Height, this.Width, this.Height);
 			base.LoadGraphics();
 			this.IsLooping = false;
 		}
@@ -44,7 +44,7 @@ namespace MeltaTix
 					this.IsAlive = false;
 				}
 			}
-			this.DrawRectangle = new Rectangle(this.Frame % this.Pic * System.Convert.ToInt32(this.Width), this.Frame / this.Pic * System.Convert.ToInt32(this.Height), System.Convert.ToInt32(this.Width), System.Convert.ToInt32(this.Height));
+			this.DrawRectangle = new Rectangle(this.Frame % this.Pic * this.Width, this.Frame / this.Pic * this.Height, this.Width, this.Height);
 		}
 	}
 }

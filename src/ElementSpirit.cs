@@ -18,8 +18,6 @@ namespace MeltaTix
 
             AttackSpeed = 12;
 
-            Random random = new Random();
-
             MovementSpeed = 0.07f;
 
             AnimationSpeed = (int)(MovementSpeed * 60);

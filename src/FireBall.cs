@@ -50,7 +50,7 @@ namespace MeltaTix
 
         public override void LoadGraphics()
         {
-            LightEffect.ObjectColor = new Color(255, 97, 0, 100); ;
+            LightEffect.ObjectColor = new Color(255, 97, 0, 100);
             LightEffect.Tail.Clear();
             for (int i = 0; i < 15; i++)
             {
@@ -61,7 +61,7 @@ namespace MeltaTix
                     Angle = Storage.random.Next(-10, 10),
                     Gfx = LightEffect.Gfx,
                     Radie = LightEffect.Radie,
-                    Size = (((float)i) * (LightEffect.Size / 16)) + .2f
+                    Size = (i * (LightEffect.Size / 16)) + .2f
                 });
             }
         }
@@ -104,10 +104,10 @@ namespace MeltaTix
             Frame++;
             if (Frame >= Pic * Pic)
                 IsAlive = false;
-            DrawRectangle = new Rectangle(((int)Frame % Pic) * Convert.ToInt32(Width)
-                    , ((int)Frame / Pic) * Convert.ToInt32(Height)
-                    , Convert.ToInt32(Width)
-                    , Convert.ToInt32(Height));
+            DrawRectangle = new Rectangle((Frame % Pic) * Width
+                    , (Frame / Pic) * Height
+                    , Width
+                    , Height);
         }
     }
     class FireBallExplotion : AOE

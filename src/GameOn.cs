@@ -485,9 +485,9 @@ namespace MeltaTix
                             EnemyTemp = Enemy.Spawn((int)Score);
                             EnemyTemp.Position = new Vector2((float)Math.Cos(randAngle), (float)Math.Sin(randAngle)) * 300f / Zoom + DrawOffset;
                             EnemyTemp.LoadGraphics(); //Hämta datorvärden på fienden.
-                            EnemyTemp.HPMax = EnemyTemp.HP *= 0.65f + ((float)Score / 10000);
-                            EnemyTemp.Damage = (int)(EnemyTemp.Damage * 0.65f + (float)Score / 10000);
-                            EnemyTemp.MagicDamage = (int)(EnemyTemp.MagicDamage * 0.65f + (float)Score / 10000);
+                            EnemyTemp.HPMax = EnemyTemp.HP *= 0.65f + (Score / 10000);
+                            EnemyTemp.Damage = (int)(EnemyTemp.Damage * 0.65f + Score / 10000);
+                            EnemyTemp.MagicDamage = (int)(EnemyTemp.MagicDamage * 0.65f + Score / 10000);
                             break;
 
                         case GameMode.Multiplayer:

@@ -581,10 +581,10 @@ namespace MeltaTix
                 }
             }
 
-            DrawRectangle = new Rectangle((Frame % Pic) * System.Convert.ToInt32(Width),
-                                            (Frame / Pic) * System.Convert.ToInt32(Height),
-                                            System.Convert.ToInt32(Width),
-                                            System.Convert.ToInt32(Height));
+            DrawRectangle = new Rectangle((Frame % Pic) * Width,
+                                            (Frame / Pic) * Height,
+                                            Width,
+                                            Height);
 
             WeaponEquipted.DrawRectangle = DrawRectangle;
         }
@@ -794,24 +794,24 @@ namespace MeltaTix
             switch (WeaponEquipted.WeaponType)
             {
                 case Weapon.WeaponTypes.Bow:
-                    OnAttackEnergyCost = getTotalRangedDamage() / ((float)getTotalStamina() / 5 + 3);
+                    OnAttackEnergyCost = getTotalRangedDamage() / (getTotalStamina() / 5 + 3);
                     if (Arrows < 1)
                         OkToAttack = false;
                     break;
                 case Weapon.WeaponTypes.Knives:
-                    OnAttackEnergyCost = getTotalMeleeDamage() / ((float)getTotalStamina() / 5 + 3);
+                    OnAttackEnergyCost = getTotalMeleeDamage() / (getTotalStamina() / 5 + 3);
                     break;
                 case Weapon.WeaponTypes.Sword:
-                    OnAttackEnergyCost = getTotalMeleeDamage() / ((float)getTotalStamina() / 5 + 3);
+                    OnAttackEnergyCost = getTotalMeleeDamage() / (getTotalStamina() / 5 + 3);
                     break;
                 case Weapon.WeaponTypes.Axe:
-                    OnAttackEnergyCost = getTotalMeleeDamage() / ((float)getTotalStamina() / 5 + 3);
+                    OnAttackEnergyCost = getTotalMeleeDamage() / (getTotalStamina() / 5 + 3);
                     break;
                 case Weapon.WeaponTypes.Spear:
-                    OnAttackEnergyCost = getTotalMeleeDamage() / ((float)getTotalStamina() / 5 + 3);
+                    OnAttackEnergyCost = getTotalMeleeDamage() / (getTotalStamina() / 5 + 3);
                     break;
                 case Weapon.WeaponTypes.Staff:
-                    OnAttackEnergyCost = getTotalMeleeDamage() / ((float)getTotalStamina() / 5 + 3);
+                    OnAttackEnergyCost = getTotalMeleeDamage() / (getTotalStamina() / 5 + 3);
                     break;
             }
 
@@ -884,7 +884,7 @@ namespace MeltaTix
 
                         AllShots.Add(NewArrow);
 
-                        EP -= getTotalRangedDamage() / ((float)getTotalStamina()/5 + 3);
+                        EP -= getTotalRangedDamage() / (getTotalStamina()/5 + 3);
                         Frame = 9;
                         CurrentState = State.Recharge;
                         Storage.BowRelease.Play(Storage.SoundEffectVolume, 0, 0);
@@ -927,7 +927,7 @@ namespace MeltaTix
                     }
                     CurrentState = State.Attack;
                     Storage.Sweap.Play(Storage.SoundEffectVolume, 0, 0);
-                    EP -= getTotalMeleeDamage() / ((float)getTotalStamina()/5 + 3);
+                    EP -= getTotalMeleeDamage() / (getTotalStamina()/5 + 3);
                     
                     break;
             }
@@ -1036,15 +1036,15 @@ namespace MeltaTix
                 }
             }
 
-            HP -= ((float)Damage * 2) / ((float)getTotalArmor() + 3);
-            HP -= ((float)MagicDamage * 2) / ((float)getTotalMagicArmor() + 3);
+            HP -= (Damage * 2) / (getTotalArmor() + 3);
+            HP -= (MagicDamage * 2) / (getTotalMagicArmor() + 3);
 
             if (HP < 1)
             {
                 IsAlive = false;
                 HP = 0;
                 Info.Health.Update((int)HP, (int)HPMax);
-                ObjectColor.A = (byte)0;
+                ObjectColor.A = 0;
             }
 
             Blood blood = new Blood();

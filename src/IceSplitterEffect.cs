@@ -19,7 +19,7 @@ namespace MeltaTix
 			this.Height = this.Gfx.Height / this.Pic;
 			this.Width = this.Gfx.Width / this.Pic;
 			this.IsAnimated = true;
-			this.DrawRectangle = new Rectangle(this.Frame % this.Pic * System.Convert.ToInt32(this.Width), this.Frame / this.Pic * System.Convert.ToInt32(this.Height), System.Convert.ToInt32(this.Width), System.Convert.ToInt32(this.Height));
+			this.DrawRectangle = new Rectangle(this.Frame % this.Pic * this.Width, this.Frame / this.Pic * this.Height, this.Width, this.Height);
 			base.LoadGraphics();
 			this.IsLooping = false;
 		}

@@ -109,8 +109,8 @@ namespace MeltaTix
                         {
                             Item Item1;
                             Item Item2;
-                            Item1 = (Item)HoldItem;
-                            Item2 = (Item)EquiptedItems[i].item;
+                            Item1 = HoldItem;
+                            Item2 = EquiptedItems[i].item;
 
                             EquiptedItems[i].item = CopyItem(Item1);
                             HoldItem = CopyItem(Item2);
@@ -155,8 +155,8 @@ namespace MeltaTix
                         {
                             Item Item1;
                             Item Item2;
-                            Item1 = (Item)HoldItem;
-                            Item2 = (Item)InventoryItems[i].item;
+                            Item1 = HoldItem;
+                            Item2 = InventoryItems[i].item;
 
                             InventoryItems[i].item = CopyItem(Item1);
                             HoldItem = CopyItem(Item2);
@@ -233,7 +233,7 @@ namespace MeltaTix
                     }
                     else if (HoldItem == null)
                     {
-                        Item NewItem = (Item)HoldItem;
+                        Item NewItem = HoldItem;
                         Item OldItem = EquiptedArmor[i].armor;
                         EquiptedArmor[i].armor = (Armor)CopyItem(NewItem);
                         HoldItem = CopyItem(OldItem);

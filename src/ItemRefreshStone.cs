@@ -28,7 +28,7 @@ namespace MeltaTix
             }
             lock (this)
             {
-                Target.AllBuffs.Add(t as Buff);
+                Target.AllBuffs.Add(t);
             }
             base.UseItem(Target);
         }

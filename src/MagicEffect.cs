@@ -17,7 +17,7 @@ namespace MeltaTix
             Height = Gfx.Height / Pic;
             Width = Gfx.Width / Pic;
             IsAnimated = true;
-            DrawRectangle = new Rectangle((int)(Frame % (int)Pic * Convert.ToInt32(Width)), (int)((Frame / (int)Pic) * Convert.ToInt32(Height)), Convert.ToInt32(Width), Convert.ToInt32(Height));
+            DrawRectangle = new Rectangle(Frame % Pic * Width, (Frame / Pic) * Height, Width, Height);
             base.LoadGraphics();
             IsLooping = false;
         }

@@ -26,7 +26,7 @@ namespace MeltaTix
         public Object()
         {
             Position = new Vector2(0, 0);
-            Angle = (float)3*(float)Math.PI / 2;
+            Angle = 3*(float)Math.PI / 2;
             
         }
 

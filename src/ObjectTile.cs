@@ -6,7 +6,7 @@ namespace MeltaTix
 {
 	internal class ObjectTile : Tile
 	{
-		public ObjectTile.OnWalk onWalk = ObjectTile.OnWalk.Square;
+		public OnWalk onWalk = OnWalk.Square;
 
 		public enum OnWalk
 		{
@@ -22,7 +22,7 @@ namespace MeltaTix
 			this.Layer = 1f;
 		}
 
-		public ObjectTile(Microsoft.Xna.Framework.Rectangle Rect, int Index)
+		public ObjectTile(Rectangle Rect, int Index)
 		{
 			if(Index < 1000)
 			{
@@ -37,25 +37,25 @@ namespace MeltaTix
 			}
 			this.Rect = Rect;
 			this.Radie = Rect.Width / 2;
-			this.Position = new Vector2((float)(Rect.X + Rect.Width / 2), (float)(Rect.Y + Rect.Height / 2));
-			this.DrawRectangle = new Microsoft.Xna.Framework.Rectangle(0, 0, Rect.Width, Rect.Height);
+			this.Position = new Vector2(Rect.X + Rect.Width / 2, Rect.Y + Rect.Height / 2);
+			this.DrawRectangle = new Rectangle(0, 0, Rect.Width, Rect.Height);
 			if(Index == 1 || Index == 2 || Index == 5 || Index == 7 || Index == 8 || Index == 9 || Index == 1001)
 			{
-				this.onWalk = ObjectTile.OnWalk.Circle;
+				this.onWalk = OnWalk.Circle;
 			}
 			if(Index == 12)
 			{
-				this.onWalk = ObjectTile.OnWalk.Slow;
+				this.onWalk = OnWalk.Slow;
 			}
 			if(Index == 1 || Index == 20)
 			{
 				this.Radie = this.Gfx.Width / 4;
 				this.Layer = 0f;
-				this.Angle = (float)Storage.random.Next(0, 20);
+				this.Angle = Storage.random.Next(0, 20);
 			}
 			if(Index == 19)
 			{
-				this.onWalk = ObjectTile.OnWalk.Enter;
+				this.onWalk = OnWalk.Enter;
 			}
 			if(Index == 3)
 			{
@@ -67,7 +67,7 @@ namespace MeltaTix
 		{
 			if (this.Gfx != null)
 			{
-				spritebatch.Draw(this.Gfx, (this.Position - DrawOffset) * Zoom + MainGame.ScreenSize / 2f, new Microsoft.Xna.Framework.Rectangle?(this.DrawRectangle), Color.White, this.Angle + 1.57079637f, new Vector2((float)(this.Rect.Width / 2), (float)(this.Rect.Height / 2)), this.Size * Zoom, SpriteEffects.None, 0f);
+				spritebatch.Draw(this.Gfx, (this.Position - DrawOffset) * Zoom + MainGame.ScreenSize / 2f, this.DrawRectangle, Color.White, this.Angle + MathHelper.PiOver2, new Vector2(this.Rect.Width / 2, this.Rect.Height / 2), this.Size * Zoom, SpriteEffects.None, 0f);
 			}
 		}
 	}

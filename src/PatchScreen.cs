@@ -85,7 +85,6 @@ namespace MeltaTix
                 }
                 StreamWriter sw = new StreamWriter(SaveLocationtext);
                 sw.WriteLine(Directory.GetCurrentDirectory());
-                string directory = Directory.GetCurrentDirectory();
                 sw.Close();
                 stream.Close();
             }

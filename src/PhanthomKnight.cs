@@ -13,7 +13,6 @@ namespace MeltaTix
             MeleeKnockBack = 0.2f;
             Experiance = 9;
             AttackSpeed = 15;
-            Random R = new Random();
             MovementSpeed = 0.05f;
             AnimationSpeed = (int)(MovementSpeed * 220f);
             TurnAngleSpeed = 0.0025f;
@@ -72,7 +71,7 @@ namespace MeltaTix
                     Frame--;
                 }
             }
-            DrawRectangle = new Rectangle(Frame % Pic * Convert.ToInt32(Width), (Frame / Pic) * Convert.ToInt32(Height), Convert.ToInt32(Width), Convert.ToInt32(Height));
+            DrawRectangle = new Rectangle(Frame % Pic * Width, (Frame / Pic) * Height, Width, Height);
 
         }
 
@@ -92,7 +91,7 @@ namespace MeltaTix
                 item = new Gold();
                 item.Size = 0.5f;
                 item.Position = Position;
-                ((Gold)item).GoldValue = new Random().Next(16, 30);
+                item.GoldValue = new Random().Next(16, 30);
                 return item;
             }
             if (i < 50)

@@ -17,7 +17,7 @@ namespace MeltaTix
         public bool Hold = false;
         public float EnergyCost(Hero hero)
         {
-            return (MagicConsume * hero.getTotalMagicDamage() / (((float)hero.getTotalMagicControl() / 5f + 3)));
+            return (MagicConsume * hero.getTotalMagicDamage() / (hero.getTotalMagicControl() / 5f + 3));
         }
 
         public virtual void Use(GameTime gameTime, List<Shot> AllShots, List<AOE> AllAOE, Hero Caster)
@@ -35,13 +35,13 @@ namespace MeltaTix
         }
         public static Spell GetSpell(string SpellName)
         {
-            if (SpellName.ToString() == "MeltaTix.SpellFireBall")
+            if (SpellName == "MeltaTix.SpellFireBall")
                 return new SpellFireBall();
-            if (SpellName.ToString() == "MeltaTix.SpellFrostShards")
+            if (SpellName == "MeltaTix.SpellFrostShards")
                 return new SpellFrostShards();
-            if (SpellName.ToString() == "MeltaTix.SpellCure")
+            if (SpellName == "MeltaTix.SpellCure")
                 return new SpellCure();
-            if (SpellName.ToString() == "MeltaTix.SpellMagicShield")
+            if (SpellName == "MeltaTix.SpellMagicShield")
                 return new SpellMagicShield();
             return null;
         }

@@ -12,7 +12,7 @@ namespace MeltaTix
             Gfx = Storage.Content.Load<Texture2D>("Buttons\\TitleScreenButton");
             GfxHold = Storage.Content.Load<Texture2D>("Buttons\\TitleScreenButtonClick");
             GfxHover = Storage.Content.Load<Texture2D>("Buttons\\TitleScreenButtonHover");
-                Box = Box = new Rectangle(
+                Box = new Rectangle(
                     (int)Position.X - Gfx.Width / 2,
                     (int)Position.Y - Gfx.Height / 2,
                     Gfx.Width,

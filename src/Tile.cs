@@ -16,7 +16,7 @@ namespace MeltaTix
 		{
 			if (this.Gfx != null)
 			{
-				spritebatch.Draw(this.Gfx, (this.Position - DrawOffset) * Zoom + MainGame.ScreenSize / 2f, new Rectangle?(this.DrawRectangle), Color.White, 0f, new Vector2(25f, 25f), this.Size * Zoom, SpriteEffects.None, 0f);
+				spritebatch.Draw(this.Gfx, (this.Position - DrawOffset) * Zoom + MainGame.ScreenSize / 2f, this.DrawRectangle, Color.White, 0f, new Vector2(25f, 25f), this.Size * Zoom, SpriteEffects.None, 0f);
 			}
 		}
 

@@ -23,7 +23,7 @@ namespace MeltaTix
         {
             base.Draw(spritebatch);
             if (weapon != null)
-                spritebatch.Draw(weapon.IconGfx, Position - new Vector2((float)(weapon.IconGfx.Width / 2), (float)(weapon.IconGfx.Height / 2)), ObjectColor);
+                spritebatch.Draw(weapon.IconGfx, Position - new Vector2(weapon.IconGfx.Width / 2, weapon.IconGfx.Height / 2), ObjectColor);
         }
     }
 }

@@ -15,7 +15,6 @@ namespace MeltaTix
             MeleeKnockBack = 0.2f;
             Experiance = 32;
             AttackSpeed = 15;
-            Random r = new Random();
             StandardMovementSpeed = 0.09f;
             AnimationSpeed = (int)(StandardMovementSpeed * 130);
             TurnAngleSpeed = 0.004f;
@@ -78,8 +77,8 @@ namespace MeltaTix
                 }
             }
             DrawRectangle = new Rectangle(
-                (Frame % Pic) * Convert.ToInt32(Width), (Frame / Pic) * Convert.ToInt32(Height),
-                Convert.ToInt32(Width), Convert.ToInt32(Height));
+                (Frame % Pic) * Width, (Frame / Pic) * Height,
+                Width, Height);
             
         }
        public override Item Dropp()

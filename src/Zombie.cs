@@ -21,8 +21,6 @@ namespace MeltaTix
             Experiance = 3;
             AttackSpeed = 10;
 
-            Random random = new Random();
-
             MovementSpeed = 0.07f;
             AnimationSpeed =(int) (MovementSpeed * 60f);
             TurnAngleSpeed = 0.0015f;
