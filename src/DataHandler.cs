@@ -31,7 +31,7 @@ namespace MeltaTix
         {
             int i = 0;
 
-            while (i < 3)
+            while (i < Data.Length)
             {
                 bool b = Directory.Exists("Content/Saves/Character" + i);
                 if (!b)

@@ -27,7 +27,7 @@ namespace MeltaTix
             LevelUpButton[4].text = (Player.Int * 12 + 30).ToString();
             LevelUpButton[5] = new EvolveButton() { Position = new Vector2(MainGame.ScreenSize.X / 2 + 268, 389), Name = "Upgrade Willpower for " + (Player.Will * 12 + 30) + " xp?", Description = TextBox.parseText("Upgrade your Willpower to increase your Magic Control by " + Player.MagicControlPlus + ", Magic Armor by " + Player.MagicArmorPlus +" and Energy Regeneration by " + Player.EPRegPlus *0.002f * 60 +" /second", font, 650) };
             LevelUpButton[5].text = (Player.Will * 12 + 30).ToString(); 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < LevelUpButton.Length; i++)
             {
                 LevelUpButton[i].LoadGraphics();
             }
@@ -39,7 +39,7 @@ namespace MeltaTix
         {
             Description.Name = null;
             Description.Description = null;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < LevelUpButton.Length; i++)
             {
                 LevelUpButton[i].Update(gameTime, Input);
                 if (LevelUpButton[i].Hover)
@@ -57,7 +57,7 @@ namespace MeltaTix
         public override void Draw(SpriteBatch spriteBatch, SpriteFont font) 
         {
             base.Draw(spriteBatch, font);
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < LevelUpButton.Length; i++)
             {
                 LevelUpButton[i].Draw(spriteBatch);
             }   

@@ -58,7 +58,7 @@ namespace MeltaTix
                 descriptionBox.item = HoldItem;
             }
 
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < EquiptedWeapon.Length; i++)
             {
                 EquiptedWeapon[i].Update(gameTime, Input);
                 if (EquiptedWeapon[i].Click == true)
@@ -213,7 +213,7 @@ namespace MeltaTix
 
         public void UpdateArmorInventory(GameTime gameTime, PlayerInput Input)
         {
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < EquiptedArmor.Length; i++)
             {
                 EquiptedArmor[i].Update(gameTime, Input);
                 if (EquiptedArmor[i].Click == true)

@@ -210,7 +210,7 @@ namespace MeltaTix
             }
             else
             {
-                for (int i = 0; i < 3; i++) {
+                for (int i = 0; i < mainMenu.Data.Length; i++) {
 
                     if (mainMenu.Data[i].Click)
                     {

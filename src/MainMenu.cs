@@ -281,7 +281,7 @@ information about Peltevan Studios";
                     break;
                 case MenuState.SelectGameSlot:
                     this.DeleteLoadGame.Update(gameTime, Input);
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < Data.Length; i++)
                     {
                         Data[i].Update(gameTime, Input);
                         if (Data[i].Click)
@@ -315,7 +315,7 @@ information about Peltevan Studios";
                     if (this.Checkbox.text == null)
                     {
                         this.DeleteLoadGame.Update(gameTime, Input);
-                        for (int i = 0; i < 3; i++)
+                        for (int i = 0; i < Data.Length; i++)
                         {
                             Data[i].Update(gameTime, Input);
                             if (Data[i].Click)

@@ -107,7 +107,7 @@ namespace MeltaTix
 
             UpdateStatus();
 
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < Name.Length; i++)
             {
                 InformationIcon[i].Update(gameTime, Input);
                 if (InformationIcon[i].Hover)
@@ -185,7 +185,7 @@ namespace MeltaTix
         {
             base.Draw(spriteBatch, font);
 
-            for (int i = 0; i < 11; i++)
+            for (int i = 0; i < InformationIcon.Length; i++)
             {
                 InformationIcon[i].Draw(spriteBatch, font);
             }

@@ -91,7 +91,7 @@ namespace MeltaTix
                                 {
                                     UpdateButtons(gameTime, Input, Pointer);
                                     EvolveCharacter.Update(gameTime, Input);
-                                    for (int i = 0; i < 6; i++)
+                                    for (int i = 0; i < EvolveCharacter.LevelUpButton.Length; i++)
                                     {
                                         if (EvolveCharacter.LevelUpButton[i].Click)
                                         {
