@@ -5,7 +5,7 @@ namespace MeltaTix
 {
     class Heart : Item
     {
-        private float i = 0;
+        private float Pulse = 0;
         public Heart() : base()
         {
             this.GoldValue = 5;
@@ -19,8 +19,8 @@ namespace MeltaTix
         public override void Update(GameTime gametime)
         {
             base.Update(gametime);
-            i += 0.005F * (float)gametime.ElapsedGameTime.TotalMilliseconds;
-            this.Size = 0.5F + (float)Math.Sin(i) / 15;
+            Pulse += 0.005F * (float)gametime.ElapsedGameTime.TotalMilliseconds;
+            this.Size = 0.5F + (float)Math.Sin(Pulse) / 15;
         }
 
         public override void UseItem(Hero Target)

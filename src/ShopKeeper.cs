@@ -33,19 +33,17 @@ namespace MeltaTix
                 }
             }
 
-            List<Item> GetItems = GetSellingItems(Text);
-            List<Spell> GetSpells = GetSellingSpells(Text);
-            for (int i = 0; i < GetSpells.Count; i++)
+            List<Item> SellingItems = GetSellingItems(Text);
+            List<Spell> SellingSpells = GetSellingSpells(Text);
+            for (int i = 0; i < SellingSpells.Count; i++)
             {
-                SpellArchive[i].spell = GetSpells[i];
+                SpellArchive[i].spell = SellingSpells[i];
             }
 
-            for (int i = 0; i < GetItems.Count; i++)
+            for (int i = 0; i < SellingItems.Count; i++)
             {
-                ItemSlots[i].item = GetItems[i];
+                ItemSlots[i].item = SellingItems[i];
             }
-            GetItems.Clear();
-            GetItems = null;
 
             Stand = new Animation(Storage.Content.Load<Texture2D>("Characters\\Allies\\ShopKeeperStand"), 2, 4, true);
             ChangeAnimation(Stand);
