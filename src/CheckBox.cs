@@ -76,10 +76,10 @@ namespace MeltaTix
         {
             base.Draw(spriteBatch);
             textBox.Draw(spriteBatch, Scorefont);
-            string needed = string.Format("Score: {0:000000000}", score.Value);
-            spriteBatch.DrawString(Scorefont, needed, MainGame.ScreenSize / 2 + new Vector2(-182, -102), Color.Black);
-            spriteBatch.DrawString(Scorefont, needed, MainGame.ScreenSize / 2 + new Vector2(-178, -98), Color.Black);
-            spriteBatch.DrawString(Scorefont, needed, MainGame.ScreenSize / 2 + new Vector2(-180, -100), Color.White);
+            string ScoreText = string.Format("Score: {0:000000000}", score.Value);
+            spriteBatch.DrawString(Scorefont, ScoreText, MainGame.ScreenSize / 2 + new Vector2(-182, -102), Color.Black);
+            spriteBatch.DrawString(Scorefont, ScoreText, MainGame.ScreenSize / 2 + new Vector2(-178, -98), Color.Black);
+            spriteBatch.DrawString(Scorefont, ScoreText, MainGame.ScreenSize / 2 + new Vector2(-180, -100), Color.White);
             spriteBatch.DrawString(Scorefont, "Highscores:", MainGame.ScreenSize / 2 + new Vector2(-180, -50), Color.White);
             for(int i =0;i<HighScores.Count;i++)
             {

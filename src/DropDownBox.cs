@@ -54,13 +54,13 @@ namespace MeltaTix
         private void GetResolutions()
         {
             Resolutions.Add(new Vector2(800, 600)); 
-            GetResolution(1024, 768);
-            GetResolution(1280, 1024);
-            GetResolution(1600, 900);
-            GetResolution(1600, 1200);
-            GetResolution(1920, 1080);
-            GetResolution(1920, 1200);
-            GetResolution(2560, 1600);
+            AddResolution(1024, 768);
+            AddResolution(1280, 1024);
+            AddResolution(1600, 900);
+            AddResolution(1600, 1200);
+            AddResolution(1920, 1080);
+            AddResolution(1920, 1200);
+            AddResolution(2560, 1600);
 
 
             bool AddScreenSize = true;
@@ -84,7 +84,7 @@ namespace MeltaTix
             }
         }
 
-        private void GetResolution(int Width, int Height)
+        private void AddResolution(int Width, int Height)
         {
             if(!(GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Width < Width || GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Height < Height))
                 Resolutions.Add(new Vector2(Width, Height));
