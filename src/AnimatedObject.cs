@@ -34,10 +34,10 @@ namespace MeltaTix
             PlayAnimation = new Thread(Animate);
             IsAnimated = true;
             IsAlive = true;
-            PlayAnimation.Start();
             IsLooping = true;
             Height = Gfx.Height / Pic;
             Width = Gfx.Width / Pic;
+            PlayAnimation.Start();
         }
 
         public void Animate()
@@ -96,6 +96,7 @@ namespace MeltaTix
 
             IsAnimated    = NewAnimation.IsAnimated;
             IsLooping     = NewAnimation.IsLooping;
+            if (Frame >= Pic * Pic) Frame = 0;
             DrawRectangle = new Rectangle((Frame % Pic) * Width, (Frame / Pic) * Height, Width, Height);
         }
 

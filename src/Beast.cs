@@ -115,7 +115,7 @@ namespace MeltaTix
                             }
                             else //Attack
                             {
-                                if (Storage.random.Next(0, 100) <= CriticalChance)
+                                if (Storage.random.Next(0, 100) < CriticalChance)
                                     Target.DamageCharacter(Damage * 2, MagicDamage, (float)(Math.Atan2(Target.Position.Y - Position.Y, Target.Position.X - Position.X)));
                                 else
                                     Target.DamageCharacter(Damage, MagicDamage, (float)(Math.Atan2(Target.Position.Y - Position.Y, Target.Position.X - Position.X)));
@@ -150,6 +150,7 @@ namespace MeltaTix
                         if (ChargeTime > 200)
                         {
                             CurrentState = State.Flee;
+                            JumpedDistance = 0;
                             Frame = 0;
                             ChangeAnimation(Charge,0);
 

@@ -90,6 +90,7 @@ namespace MeltaTix
                     CurrentList.Add(Text.Substring(0, Current));
                     Text= Text.Remove(0, Current+1 );
                     Current = Lines = 0;
+                    continue;
                 }
                 Current++;
             }

@@ -137,7 +137,7 @@ namespace MeltaTix
                                 }
                                 else
                                 {
-                                    if (Storage.random.Next(0, 100) > CriticalChance)
+                                    if (Storage.random.Next(0, 100) >= CriticalChance)
                                         Target.DamageCharacter(Damage, MagicDamage, (float)Math.Atan2(Target.Position.Y - Position.Y, Target.Position.X - Position.X));
                                     else
                                         Target.DamageCharacter(Damage * 2, MagicDamage, (float)Math.Atan2(Target.Position.Y - Position.Y, Target.Position.X - Position.X));

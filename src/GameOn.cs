@@ -317,29 +317,32 @@ namespace MeltaTix
 
             if (map.InsideMap == null)
             {
-                for (int i = 0; i < AllEnemies.Count(); i++)
+                lock (AllEnemies)
                 {
-                    AllEnemies[i].Update(gameTime, AllEnemies, AllShots, map.AllScreenObjectTiles, map.AllAllies);
-
-                    // Kollar distans från spelare
-                    if (AllEnemies[i].Target == null && Vector2.Distance(AllEnemies[i].Position, AllEnemies[i].SpawnPoint) < AllEnemies[i].Sight && Character.CheckDistanceAndAngle(AllEnemies[i], PlayerHero1.Position, AllEnemies[i].Sight, MathHelper.PiOver4))
+                    for (int i = 0; i < AllEnemies.Count(); i++)
                     {
-                        AllEnemies[i].Target = PlayerHero1;
-                    }
+                        AllEnemies[i].Update(gameTime, AllEnemies, AllShots, map.AllScreenObjectTiles, map.AllAllies);
+
+                        // Kollar distans från spelare
+                        if (AllEnemies[i].Target == null && Vector2.Distance(AllEnemies[i].Position, AllEnemies[i].SpawnPoint) < AllEnemies[i].Sight && Character.CheckDistanceAndAngle(AllEnemies[i], PlayerHero1.Position, AllEnemies[i].Sight, MathHelper.PiOver4))
+                        {
+                            AllEnemies[i].Target = PlayerHero1;
+                        }
                     
-                    //kollar fiende har rätt position
-                    if (!OffsetRect.Intersects(AllEnemies[i].Rect))
-                    {
-                        AllEnemies[i].SuspendAnimation();
-                        AllEnemies.RemoveAt(i);
-                        break;
-                    }
+                        //kollar fiende har rätt position
+                        if (!OffsetRect.Intersects(AllEnemies[i].Rect))
+                        {
+                            AllEnemies[i].SuspendAnimation();
+                            AllEnemies.RemoveAt(i);
+                            break;
+                        }
 
-                    if (AllEnemies[i].Opacity < 4) //kollar fiende har rätt opacitet
-                    {
-                        AllEnemies[i].Die(PlayerHero1, AllItems, Content);
-                        AllEnemies.RemoveAt(i);
-                        break;
+                        if (AllEnemies[i].Opacity < 4) //kollar fiende har rätt opacitet
+                        {
+                            AllEnemies[i].Die(PlayerHero1, AllItems, Content);
+                            AllEnemies.RemoveAt(i);
+                            break;
+                        }
                     }
                 }
             }
@@ -365,6 +368,7 @@ namespace MeltaTix
                     AllShots[i].Gfx = null;
                     AllShots[i].End();
                     AllShots.RemoveAt(i);
+                    i--;
                 }
                 else
                 {
@@ -449,6 +453,7 @@ namespace MeltaTix
                         }
                     }
                     AllAOE.RemoveAt(i);
+                    i--;
                 }
             }
 
@@ -531,7 +536,7 @@ namespace MeltaTix
             }
             State = GameState.Game;
 
-            if (PlayerHero1.PlayerUpdateThread.ThreadState != System.Threading.ThreadState.Running)
+            if (PlayerHero1.PlayerUpdateThread.ThreadState == System.Threading.ThreadState.Unstarted)
             {
                 PlayerHero1.PlayerUpdateThread.Start();
             }
@@ -577,12 +582,15 @@ namespace MeltaTix
 
                 Thread.Sleep(14);
             }
-            State = GameState.Game;
-            for (int i = 0; i < PlayerHero1.Info.statusScreen.Inventory.JunkItems.Count; i++)
+            lock (this)
             {
-                AllItems.Add(PlayerHero1.Info.statusScreen.Inventory.JunkItems[i]);
+                State = GameState.Game;
+                for (int i = 0; i < PlayerHero1.Info.statusScreen.Inventory.JunkItems.Count; i++)
+                {
+                    AllItems.Add(PlayerHero1.Info.statusScreen.Inventory.JunkItems[i]);
+                }
+                PlayerHero1.Info.statusScreen = null;
             }
-            PlayerHero1.Info.statusScreen = null;
             PlayerHero1.PlayerUpdateThread.Start();
             
         }

@@ -434,7 +434,7 @@ namespace MeltaTix
                 if (AddingGold > 0)
                 {
                     Gold++;
-                    AddingGold--;
+                    Interlocked.Decrement(ref AddingGold);
                 }
 
                 Info.Health.Update((int)HP, (int)HPMax);
@@ -443,7 +443,7 @@ namespace MeltaTix
                 DrawOffset = Position;
 
                 if (EP < EPMax)
-                    EP += EPReg;
+                    lock (this) EP += EPReg;
 
 
                 lock (this)
@@ -456,6 +456,7 @@ namespace MeltaTix
                         {
                             AllBuffs[i].End();
                             AllBuffs.RemoveAt(i);
+                            i--;
                         }
                     }
                 }
@@ -601,7 +602,7 @@ namespace MeltaTix
             }
             else if (PickedItem.ToString() == "MeltaTix.Gold")
             {
-                AddingGold += PickedItem.GoldValue;
+                Interlocked.Add(ref AddingGold, PickedItem.GoldValue);
                 Score += (PickedItem.GoldValue * 4);
 
                 Storage.SoundPickUpGold.Play(Storage.SoundEffectVolume, 0, 0);
@@ -879,12 +880,12 @@ namespace MeltaTix
                         NewArrow.StartPos = Position;
                         NewArrow.Angle = Angle;
 
-                        if (Storage.random.Next(0, 100) <= CriticalChance)
+                        if (Storage.random.Next(0, 100) < getTotalCriticalChance())
                             NewArrow.Power *= 2;
 
                         AllShots.Add(NewArrow);
 
-                        EP -= getTotalRangedDamage() / (getTotalStamina()/5 + 3);
+                        lock (this) EP -= getTotalRangedDamage() / (getTotalStamina()/5 + 3);
                         Frame = 9;
                         CurrentState = State.Recharge;
                         Storage.BowRelease.Play(Storage.SoundEffectVolume, 0, 0);
@@ -911,7 +912,7 @@ namespace MeltaTix
                                     GameOn.AllEffects.Add(effect);
                                 }
 
-                                if (Storage.random.Next(0, 100) <= CriticalChance)
+                                if (Storage.random.Next(0, 100) < getTotalCriticalChance())
                                     AllEnemies[i].DamageCharacter(FullDamage * 2, MagicDamage, (float)Math.Atan2((AllEnemies[i].Position.Y - Position.Y), (AllEnemies[i].Position.X - Position.X)));
                                 else
                                     AllEnemies[i].DamageCharacter(FullDamage, MagicDamage, (float)Math.Atan2((AllEnemies[i].Position.Y - Position.Y), (AllEnemies[i].Position.X - Position.X)));
@@ -927,7 +928,7 @@ namespace MeltaTix
                     }
                     CurrentState = State.Attack;
                     Storage.Sweap.Play(Storage.SoundEffectVolume, 0, 0);
-                    EP -= getTotalMeleeDamage() / (getTotalStamina()/5 + 3);
+                    lock (this) EP -= getTotalMeleeDamage() / (getTotalStamina()/5 + 3);
                     
                     break;
             }
@@ -1000,39 +1001,45 @@ namespace MeltaTix
         }
         public override void DamageCharacter(float Damage, float MagicDamage, float angle)
         {
-            for (int i = 0; i < AllBuffs.Count; i++)
+            lock (this)
             {
-                if (AllBuffs[i].ToString() == "MeltaTix.MagicShieldBuff")
+                for (int i = 0; i < AllBuffs.Count; i++)
                 {
-                    IceSplitterEffect splitter = new IceSplitterEffect();
-                    splitter.LoadGraphics();
-                    splitter.ObjectColor = new Color(92, 184, 255, 255);
-                    splitter.Position = Position - new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * AllBuffs[i].Size * AllBuffs[i].Gfx.Width / 2;
-                    GameOn.AllEffects.Add(splitter);
-                    
-                    MagicShieldBuff Buff = (MagicShieldBuff)AllBuffs[i];
-
-                    Buff.Duration -= (int)Damage;
-
-                    if (Buff.Duration < 0)
+                    if (AllBuffs[i].ToString() == "MeltaTix.MagicShieldBuff")
                     {
-                        Damage = -Buff.Duration;
-                        Buff.Duration = 0;
+                        IceSplitterEffect splitter = new IceSplitterEffect();
+                        splitter.LoadGraphics();
+                        splitter.ObjectColor = new Color(92, 184, 255, 255);
+                        splitter.Position = Position - new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * AllBuffs[i].Size * AllBuffs[i].Gfx.Width / 2;
+                        GameOn.AllEffects.Add(splitter);
+                    
+                        MagicShieldBuff Buff = (MagicShieldBuff)AllBuffs[i];
+
+                        Buff.Duration -= (int)Damage;
+
+                        if (Buff.Duration < 0)
+                        {
+                            Damage = -Buff.Duration;
+                            Buff.Duration = 0;
+                        }
+                        else Damage = 0;
+
+                        Buff.Duration -= (int)MagicDamage;
+
+                        if (Buff.Duration >= 0)
+                            MagicDamage = 0;
+                        else
+                        {
+                            MagicDamage = -Buff.Duration;
+                            Buff.Duration = 0;
+                        }
+
+
+                        Buff.ObjectColor.A = Buff.ObjectColor.R = Buff.ObjectColor.G = Buff.ObjectColor.B = (byte)((Buff.Duration * 200 / Buff.Max) + 55);
+
+                        if (Damage == 0 && MagicDamage == 0)
+                            return;
                     }
-                    else Damage = 0;
-
-                    Buff.Duration -= (int)MagicDamage;
-
-                    if (Buff.Duration >= 0)
-                        MagicDamage = 0;
-                    else
-                        MagicDamage = -Buff.Duration;
-
-
-                    Buff.ObjectColor.A = Buff.ObjectColor.R = Buff.ObjectColor.G = Buff.ObjectColor.B = (byte)((Buff.Duration * 200 / Buff.Max) + 55);
-
-                    if (Damage == 0 && MagicDamage == 0)
-                        return;
                 }
             }
 

@@ -128,27 +128,31 @@ namespace MeltaTix
             FpsString = "Fps: " + Fps;
             PlayerInput1.Update(gameTime);
 
-            switch (State) {
-                case GameState.MainMenu:
-                    mainMenu.Update(gameTime, PlayerInput1);
-                    CheckIfLoadGame(gameTime);
-                    break;
+            lock (this) {
+                switch (State) {
+                    case GameState.MainMenu:
+                        mainMenu.Update(gameTime, PlayerInput1);
+                        CheckIfLoadGame(gameTime);
+                        break;
 
-                case GameState.GameOn:
+                    case GameState.GameOn:
 
-                    CheckIfMainMenu();
+                        CheckIfMainMenu();
 
-                    if (Checkbox == null) {
-                        gameOn.Update(gameTime, PlayerInput1);
-                        CheckIfDead();
-                    }
-                    else {
-                        Checkbox.Update(gameTime, PlayerInput1);
-                        CheckIfCheckBox();
-                        if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed) Checkbox = null;
-                    }
+                        if (Checkbox == null) {
+                            lock (gameOn) {
+                                gameOn.Update(gameTime, PlayerInput1);
+                            }
+                            CheckIfDead();
+                        }
+                        else {
+                            Checkbox.Update(gameTime, PlayerInput1);
+                            CheckIfCheckBox();
+                            if (GamePad.GetState(PlayerIndex.One).Buttons.Back == ButtonState.Pressed) Checkbox = null;
+                        }
 
-                    break;
+                        break;
+                }
             }
             base.Update(gameTime);
         }
@@ -163,18 +167,22 @@ namespace MeltaTix
 
             spriteBatch.Begin(SpriteSortMode.Immediate, null);
 
-            switch (State) {
-                case GameState.MainMenu:
-                    if (gameOn != null) {
-                        gameOn.Draw(spriteBatch, Font1);
-                    }
-                    if (mainMenu != null) mainMenu.Draw(this.spriteBatch);
+            lock (this) {
+                switch (State) {
+                    case GameState.MainMenu:
+                        if (gameOn != null) {
+                            gameOn.Draw(spriteBatch, Font1);
+                        }
+                        if (mainMenu != null) mainMenu.Draw(this.spriteBatch);
 
-                    break;
-                case GameState.GameOn:
-                    gameOn.Draw(this.spriteBatch, this.Font1);
-                    if (Checkbox != null) Checkbox.Draw(this.spriteBatch);
-                    break;
+                        break;
+                    case GameState.GameOn:
+                        lock (gameOn) {
+                            gameOn.Draw(this.spriteBatch, this.Font1);
+                        }
+                        if (Checkbox != null) Checkbox.Draw(this.spriteBatch);
+                        break;
+                }
             }
             if (ShowFps)
             {

@@ -86,7 +86,7 @@ namespace MeltaTix
                 item.Position = Position;
                 return item;
             }
-            if (i < 50)
+            if (i < 47)
             {
                 item = new Gold();
                 item.Size = 0.5f;

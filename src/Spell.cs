@@ -31,7 +31,7 @@ namespace MeltaTix
         {
             hero.CurrentState = Character.State.Recharge;
             if (SpellType != SpellTypes.TargetHold)
-                hero.EP -= EnergyCost(hero);
+                lock (hero) hero.EP -= EnergyCost(hero);
         }
         public static Spell GetSpell(string SpellName)
         {
@@ -78,7 +78,7 @@ namespace MeltaTix
                 shard.Angle = Caster.Angle + (float)Storage.random.Next(-3, 4) / 10;
                 AllShots.Add(shard);
                 Time = 0;
-                Caster.EP -= EnergyCost(Caster);
+                lock (Caster) Caster.EP -= EnergyCost(Caster);
                 base.Use(gameTime, AllShots, AllAOE, Caster);
             }
             else

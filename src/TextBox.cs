@@ -35,7 +35,7 @@ namespace MeltaTix
                     {
                         text = text.Remove(text.Length - 1, 1);
                     }
-                    else if (key == Keys.Space)
+                    else if (key == Keys.Space && text.Length < 12)
                     {
                         //Leerzeichen...
                         text = text + " ";
@@ -86,7 +86,7 @@ namespace MeltaTix
 
                 // Wenn die zu bearbeitende Zeile länger als die Übergegebene länge ist,
                 // dann Zeilenvorschub (newline)
-                if (fontVector.Length() > Width)
+                if (fontVector.X > Width)
                 {
 
 
